@@ -26,6 +26,8 @@ namespace Icon_Library
             ENTER,
             LEAVE,
             ONFORCUS,
+            // the resting picture, as LEAVE shows it
+            ENABLE = LEAVE,
         }
 
         /// <summary>

@@ -9,7 +9,10 @@ namespace Icon_Library
     {
         public enum MenuName { DarkLevel, BrightLevel,
                                PictureTone_W, PictureTone_R, PictureTone_G, PictureTone_B,
-                               Contrast, Brightness, Color, Tint, LensAperture};
+                               Contrast, Brightness, Color, Tint, LensAperture,
+                               // names the screens use for the same items
+                               dark_level = DarkLevel, bright_level = BrightLevel, cl_offset = Color,
+                               pt_offset = PictureTone_W, RGaindown = LensAperture};
 
         /// <summary>
         /// Pixel travel from the centre to one end of the track. Step per unit is this divided by

@@ -142,6 +142,15 @@ namespace Icon_Library
             GammaTable,
             GammaCorrection,
             GammaCalibResult,
+            // names the screens use for the same items
+            pictureMode = PictureMode,
+            PanelModel = ColorProfile,
+            ImagePatch = ColorTemp,
+            ImageFormat = Gamma,
+            PointModel = LampPower,
+            GammaMethod = Filter,
+            PatternOption = ClearMotionDrive,
+            Grating = GammaCalibResult,
         }
 
         /// <summary>
