@@ -30,6 +30,7 @@ namespace ProjectorStub
         private const byte STX = 0x02;
         private const int ACCEPTED = 0;
         private const int REFUSED = 1;
+        private const int ANSWER_DELAY_MS = 20;
 
         private readonly Dictionary<string, byte[]> store = new Dictionary<string, byte[]>();
         private readonly List<TcpClient> clients = new List<TcpClient>();
@@ -234,6 +235,9 @@ namespace ProjectorStub
 
         private static void Answer(NetworkStream s, char kind, byte[] body)
         {
+            // A device takes a moment to answer; AppControl raises its wait flag only after the
+            // send has returned, so an answer faster than that would wait out its timer.
+            Thread.Sleep(ANSWER_DELAY_MS);
             MemoryStream m = new MemoryStream();
             m.WriteByte(STX);
             m.WriteByte((byte)kind);
