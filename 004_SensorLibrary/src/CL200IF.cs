@@ -36,6 +36,14 @@ namespace Sensor_Library
         private const int NOTRESPONSE =     5;
 
         /// <summary>
+        /// Codes SensorLib tests: a parameter refused, a reply that may come right on a retry, and
+        /// a device number outside 0 to 29.
+        /// </summary>
+        public const int RC_ERR_PARAM = INVALID_PARAM;
+        public const int RC_ERR_MEASNOTEDONE = RETRY;
+        public const int RC_ERR_INVALIDDEVCODE = (int)ERR_SENSOR.INVALID_PARAM;
+
+        /// <summary>
         /// 14 = STX + 2 device + 2 command + 4 data + ETX + 2 BCC + CR + LF.
         /// </summary>
         private const int CMD_LENGTH =      14;             //コマンド文字列の総バイト数

@@ -29,6 +29,10 @@ namespace Sensor_Library
         public const float CL_OVER_ERROR_VALUE = -10000;
         public const float CL_INCOMPUTABLE_VALUE = -11000;
         /// <summary>
+        /// A refused parameter, the code ConvertErrorCode gives the driver's parameter errors.
+        /// </summary>
+        public const int RC_ERR_PARAM = (int)ErrorCode.ER504;
+        /// <summary>
         /// These are the driver's raw result codes. Only the values listed in ConvertErrorCode get
         /// a specific mapping. ERXXYY and ER_DUMMY share the value 9, which C# allows.
         /// </summary>

@@ -73,4 +73,29 @@ namespace Sensor_Library
         ER1004 = 1004,
         ER1005 = 1005
     }
+
+    /// <summary>
+    /// CL200IF's return codes, in the CL200's ER200 range of ErrorCode. As SR3IF does with its
+    /// 801, 803, 804 and 807, every port failure shares one code, and the interface-not-open,
+    /// empty-name and not-connected cases take the matching x03, x04 and x07. INVALID_PARAM is
+    /// CL200IF's own parameter-error value 3.
+    /// </summary>
+    internal enum ERR_SENSOR
+    {
+        SUCCESS = (int)ErrorCode.SUCCESS,
+        INVALID_PARAM = (int)ErrorCode.INVALID,
+        MEASERR_SENSOR_RESET = (int)ErrorCode.ER200,
+        ALREADY_OPEND = (int)ErrorCode.ER201,
+        OPEN_FAILED = (int)ErrorCode.ER201,
+        ALREADY_CLOSED = (int)ErrorCode.ER201,
+        WRITE_FAILED = (int)ErrorCode.ER201,
+        SET_CMND_FAILED = (int)ErrorCode.ER202,
+        IF_NOTOPEN = (int)ErrorCode.ER203,
+        DEVICE_NAME_EMP = (int)ErrorCode.ER204,
+        TIMEOUT = (int)ErrorCode.ER205,
+        MEASERR_SENSOR_LIGHT = (int)ErrorCode.ER206,
+        NOT_CONNECT = (int)ErrorCode.ER207,
+        MEASERR_SENSOR_RANGE_OVER = (int)ErrorCode.ER208,
+        MEASERR_SENSOR_BATTERY = (int)ErrorCode.ER209
+    }
 }

@@ -55,6 +55,11 @@ namespace Sensor_Library
         private const int RETRY   = 2;
 
         /// <summary>
+        /// A reply that failed or did not come in time; SensorLib retries on it.
+        /// </summary>
+        public const int RC_ERR_INVALIDCALLOGIC = RETRY;
+
+        /// <summary>
         /// パラメータ不正
         /// </summary>
         private const int INVALID_PARAM = 3;
