@@ -1,11 +1,14 @@
 /* Stand-in, not a real device: the native sensor libraries that 004_SensorLibrary calls through
- * DllImport (libclapi.dll for CL500IF, dccmtr.dll for SpyderIF), as one shared library that
+ * DllImport (libclapi.dll for CL500IF, dccmtr.dll for SpyderIF, i1d3SDK.dll for i1d3IF, i1Pro.dll
+ * for i1ProIF, MunkiSDK.dll for colormunkiIF), as one shared library that
  * Sensor_Library.dll.config maps those names to. Each device keeps its open state and settings
  * here, and a measurement reads the display model (display_model.c) at the moment it is taken.
  * Written from the callers in 004_SensorLibrary only. */
 #include <stdint.h>
 #include <string.h>
+#include <stdio.h>
 #include <time.h>
+#include <unistd.h>
 #include "display_model.h"
 
 static double now_ms(void)
@@ -446,4 +449,197 @@ uint8_t DC_SetLED(uint8_t mode, uint16_t rate)
     }
     spyder.led = mode;
     return DC_OK;
+}
+
+/* ---- i1d3SDK.dll (i1d3IF), i1Pro.dll (i1ProIF), MunkiSDK.dll (colormunkiIF) ---- */
+
+/* the stand-in's own return codes for these three */
+enum { SD_OK = 0, SD_NOT_INITIALIZED = 1, SD_BAD_HANDLE = 2, SD_NOT_OPEN = 3, SD_NO_FILE = 4,
+       SD_BAD_PARAM = 5, SD_NO_DATA = 6, SD_NOT_CALIBRATED = 7 };
+
+typedef struct
+{
+    int init, open, calibrated, have_data;
+    double seconds;
+    dm_reading data;
+} sd_device;
+
+static sd_device i1d3, i1pro, munki;
+
+static int sd_check(sd_device *d, void *h)
+{
+    return !d->init ? SD_NOT_INITIALIZED : (h != (void *)d ? SD_BAD_HANDLE : (!d->open ? SD_NOT_OPEN : SD_OK));
+}
+
+static int sd_init(sd_device *d)
+{
+    memset(d, 0, sizeof(*d));
+    d->init = 1;
+    return SD_OK;
+}
+
+static int sd_handle(sd_device *d, void **h)
+{
+    if (!d->init)
+    {
+        return SD_NOT_INITIALIZED;
+    }
+    *h = d;
+    return SD_OK;
+}
+
+static int sd_open(sd_device *d, void *h)
+{
+    if (!d->init)
+    {
+        return SD_NOT_INITIALIZED;
+    }
+    if (h != (void *)d)
+    {
+        return SD_BAD_HANDLE;
+    }
+    d->open = 1;
+    return SD_OK;
+}
+
+static int sd_calibrate(sd_device *d, void *h)
+{
+    int e = sd_check(d, h);
+    if (e == SD_OK)
+    {
+        d->calibrated = 1;
+    }
+    return e;
+}
+
+static int sd_trigger(sd_device *d, void *h)
+{
+    int e = sd_check(d, h);
+    if (e == SD_OK && !d->calibrated)
+    {
+        e = SD_NOT_CALIBRATED;
+    }
+    if (e == SD_OK)
+    {
+        dm_measure(&d->data);
+        d->have_data = 1;
+    }
+    return e;
+}
+
+/* type 0 gives X, Y, Z in data[0..2], type 1 the spectrum (DM_SPC_LEN values) */
+static int sd_data(sd_device *d, void *h, int type, float *data, int length)
+{
+    int e = sd_check(d, h);
+    if (e == SD_OK && (type < 0 || type > 1 || data == NULL || length < (type == 0 ? 3 : DM_SPC_LEN)))
+    {
+        e = SD_BAD_PARAM;
+    }
+    if (e == SD_OK && !d->have_data)
+    {
+        e = SD_NO_DATA;
+    }
+    if (e == SD_OK && type == 0)
+    {
+        data[0] = (float)d->data.X;
+        data[1] = (float)d->data.Y;
+        data[2] = (float)d->data.Z;
+    }
+    else if (e == SD_OK)
+    {
+        memcpy(data, d->data.spc, sizeof(d->data.spc));
+    }
+    return e;
+}
+
+static int sd_destroy(sd_device *d)
+{
+    int e = d->init ? SD_OK : SD_NOT_INITIALIZED;
+    memset(d, 0, sizeof(*d));
+    return e;
+}
+
+int i1d3_Initialize(void) { return sd_init(&i1d3); }
+int i1d3_GetDeviceHandle(void **h) { return sd_handle(&i1d3, h); }
+int i1d3_DeviceOpen(void *h) { return sd_open(&i1d3, h); }
+int i1d3_GetCalibration(void *h) { return sd_calibrate(&i1d3, h); }
+int i1d3_Destroy(void) { return sd_destroy(&i1d3); }
+
+/* the file must exist; its contents are not read by the stand-in */
+int i1d3_SetCalibrationFile(void *h, const char *path)
+{
+    int e = sd_check(&i1d3, h);
+    if (e == SD_OK && (path == NULL || access(path, R_OK) != 0))
+    {
+        e = SD_NO_FILE;
+    }
+    return e;
+}
+
+int i1d3_SetMeasurementMode(void *h, int mode)
+{
+    int e = sd_check(&i1d3, h);
+    return (e == SD_OK && mode != 0) ? SD_BAD_PARAM : e;
+}
+
+int i1d3_SetMeasurementTime(void *h, double seconds)
+{
+    int e = sd_check(&i1d3, h);
+    if (e == SD_OK && (seconds <= 0.0 || seconds > 10.0))
+    {
+        e = SD_BAD_PARAM;
+    }
+    if (e == SD_OK)
+    {
+        i1d3.seconds = seconds;
+    }
+    return e;
+}
+
+/* integrates for the time set, then gives the reading */
+int i1d3_Measure(void *h, double *X, double *Y, double *Z)
+{
+    int e = sd_check(&i1d3, h);
+    if (e == SD_OK && i1d3.seconds <= 0.0)
+    {
+        e = SD_BAD_PARAM;
+    }
+    if (e == SD_OK)
+    {
+        usleep((useconds_t)(i1d3.seconds * 1e6));
+        e = sd_trigger(&i1d3, h);
+    }
+    if (e == SD_OK)
+    {
+        *X = i1d3.data.X;
+        *Y = i1d3.data.Y;
+        *Z = i1d3.data.Z;
+    }
+    return e;
+}
+
+int i1Pro_Initialize(void) { return sd_init(&i1pro); }
+int i1Pro_GetDeviceHandle(void **h) { return sd_handle(&i1pro, h); }
+int i1Pro_DeviceOpen(void *h) { return sd_open(&i1pro, h); }
+int i1Pro_Calibrate(void *h) { return sd_calibrate(&i1pro, h); }
+int i1Pro_TriggerMeasurement(void *h) { return sd_trigger(&i1pro, h); }
+int i1Pro_GetMeasurementData(void *h, int type, float *data, int length) { return sd_data(&i1pro, h, type, data, length); }
+int i1Pro_Destroy(void) { return sd_destroy(&i1pro); }
+
+/* The ColorMunki has no handle: Startup opens the one sensor. Its dial stands at the projector
+ * position (2). */
+int Munki_Startup(void) { sd_init(&munki); return sd_open(&munki, &munki); }
+int Munki_Calibrate(void) { return sd_calibrate(&munki, &munki); }
+int Munki_TriggerMeasurement(void) { return sd_trigger(&munki, &munki); }
+int Munki_GetMeasurementData(int type, float *data, int length) { return sd_data(&munki, &munki, type, data, length); }
+int Munki_CloseSensor(void) { return sd_destroy(&munki); }
+
+int Munki_GetSensorPosition(int *position)
+{
+    int e = sd_check(&munki, &munki);
+    if (e == SD_OK)
+    {
+        *position = 2;
+    }
+    return e;
 }
