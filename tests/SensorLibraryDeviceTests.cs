@@ -15,6 +15,7 @@ namespace Tests
     {
         private readonly string pattern = Path.GetTempFileName();
         private Process serialStub;
+        private string serialPort;
 
         public SensorLibraryDeviceTests()
         {
@@ -27,6 +28,7 @@ namespace Tests
             {
                 serialStub.Kill();
                 serialStub.WaitForExit();
+                File.Delete(serialPort);
             }
             File.Delete(pattern);
         }
@@ -39,14 +41,14 @@ namespace Tests
         // starts serial_stub (built beside Tests.dll) for the device and gives the port it serves
         private string StartSerialStub(string device)
         {
-            string port = Path.Combine(Path.GetTempPath(), "tty" + device + "-" + Guid.NewGuid().ToString("N"));
+            serialPort = Path.Combine(Path.GetTempPath(), "tty" + device + "-" + Guid.NewGuid().ToString("N"));
             string dir = Path.GetDirectoryName(typeof(SensorLibraryDeviceTests).Assembly.Location);
-            serialStub = Process.Start(new ProcessStartInfo(Path.Combine(dir, "serial_stub"), device + " " + port) { UseShellExecute = false });
-            for (int i = 0; i < 100 && !File.Exists(port); i++)
+            serialStub = Process.Start(new ProcessStartInfo(Path.Combine(dir, "serial_stub"), device + " " + serialPort) { UseShellExecute = false });
+            for (int i = 0; i < 100 && !File.Exists(serialPort); i++)
             {
                 Thread.Sleep(20);
             }
-            return port;
+            return serialPort;
         }
 
         private static double Measure(SensorLib lib, SensorLib.SettingParam param, SensorLib.DataType type)
