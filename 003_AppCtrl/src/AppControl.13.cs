@@ -8,7 +8,6 @@ using System.IO.Ports;
 // For FileIO select dialog
 // For exception handling
 
-using ExtensionTool;
 using System.Threading;
 
 namespace AppCtrl

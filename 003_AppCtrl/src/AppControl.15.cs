@@ -3,7 +3,7 @@ using System.Windows.Forms;
 using System.Timers;
 using System.Threading;
 using Network_Library;
-using Network_Library.CmdProc;
+using static Network_Library.CmdProc;
 
 namespace AppCtrl
 {

@@ -12,7 +12,6 @@ using Network_Library;
 using AppSetingInfoFile;
 using Sensor_Library;
 using FileIO_Library;
-using FileIO_Library.Properties;
 using Icon_Library;
 using Icon_Library.Properties;
 
@@ -455,7 +454,7 @@ namespace AppCtrl
         ecomode = false;
         enableInput = false;
 
-        focusForm = (int)FORMPAGE.CONNECT_PJ;
+        focusForm = (int)TargetForm.Main;
 
 		adjParam = new OSDParam();
 		osdName  = new OSDName();

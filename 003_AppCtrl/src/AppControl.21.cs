@@ -192,6 +192,59 @@ namespace AppCtrl
 		}
 
 		/// <summary>
+		/// SAX pattern switch: the geometry as two hex digits, then "1" on or "0" off. For
+		/// example, (3, true) sends "03" "1".
+		/// </summary>
+		private bool setZLS(byte param, bool on)
+		{
+			if (LANCtrl.GetCommandMode().CompareTo(COMPATIBLE) == 0)
+			{
+				ctrlCmd.cmd = ZLS;
+				ctrlCmd.param1 = Encoding.ASCII.GetBytes(String.Format("{0:X2}", param));
+				ctrlCmd.param2 = on ? param1 : param0;
+				ctrlCmd.b_set = true;
+				ctrlCmd.data_transmit_times = 0;
+				ctrlCmd.receive_data_length = 0;
+				ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.OPTION_6000;
+				LANCtrl.ParamNum = 1;
+				LANCtrl.SendCommand(ctrlCmd);
+				rcv_flag = true;
+				return true;
+			}
+			else
+			{
+				rcv_flag = false;
+				return false;
+			}
+		}
+		/// <summary>
+		/// SAX pattern level: each channel (0 to 4095) as three uppercase hex digits, giving 9
+		/// ASCII bytes. For example, (4095, 0, 512) becomes "FFF000200".
+		/// </summary>
+		private bool setUAD(ushort red, ushort green, ushort blue)
+		{
+			if (LANCtrl.GetCommandMode().CompareTo(COMPATIBLE) == 0)
+			{
+				ctrlCmd.cmd = UAD;
+				ctrlCmd.param1 = Encoding.ASCII.GetBytes(String.Format("{0:X3}{1:X3}{2:X3}", red, green, blue));
+				ctrlCmd.param2 = null;
+				ctrlCmd.b_set = true;
+				ctrlCmd.data_transmit_times = 0;
+				ctrlCmd.receive_data_length = 0;
+				ctrlCmd.timeout = Network_Library.CmdProc.TimeOutType.OPTION_6000;
+				LANCtrl.ParamNum = 1;
+				LANCtrl.SendCommand(ctrlCmd);
+				rcv_flag = true;
+				return true;
+			}
+			else
+			{
+				rcv_flag = false;
+				return false;
+			}
+		}
+
+		/// <summary>
 		/// CEDIA-mode query. Any paramType other than 0 sends a null parameter.
 		/// </summary>
 		private bool getIF(byte paramType)

@@ -3,12 +3,9 @@ using System.Drawing;
 using System.Windows.Forms;
 
 using Sensor_Library;
-using Sensor_Library.CA410;
-using Network_Library.CmdProc;
-using Network_Library.CmdProc.ControlParameter;
+using static Network_Library.CmdProc;
 
 using FileIO_Library;
-using Sensor_Library.CA410.DataParameter;
 using System.Text;
 
 namespace AppCtrl

@@ -5,7 +5,6 @@ using System.Timers;
 using System.Net.Sockets;
 
 using Network_Library;
-using AppSetingInfoFile_Library;
 using Sensor_Library;
 
 using System.Windows.Forms;

@@ -1,15 +1,6 @@
 using System;
 using System.IO.Ports;
 using System.Windows.Forms;
-using WindowsFormsApplication1;
-using ProjectorControl;
-using LUTLibrary;
-using CustomControl;
-using FPMControl;
-using MotorDriverLibrary;
-using FileSystemXml;
-using NetworkControl;
-using FileInputOutput;
 
 namespace AppCtrl
 {
@@ -211,6 +202,85 @@ namespace AppCtrl
         {
             FRONT_LUX = 0,
             BACK_XYZ,
+        }
+
+        /// <summary>
+        /// Screen held in focusForm. Main is the top menu; the others are the values TopMenu sets
+        /// when its icons open a screen (SelectItem reads Calibration or Environment).
+        /// </summary>
+        public enum TargetForm
+        {
+            Main = 0,
+            Calibration,
+            Profile,
+            ImportExport,
+            Environment,
+            Setting,
+            Gamma = 7,
+        }
+
+        /// <summary>
+        /// languageType values: the order of the language box in settingMenu.
+        /// </summary>
+        public enum LANGUAGE
+        {
+            eng = 0,
+            jpn,
+        }
+
+        /// <summary>
+        /// rcv_status values, as the receive callbacks set them: data (RecieveData), a return code
+        /// (ProcessErrorCode), timeout, disconnect; ERROR_SETDATA is the preset before a command.
+        /// </summary>
+        public enum STATUS
+        {
+            ERROR_SETDATA = -1,
+            SUCCESS = 0,
+            RECEIVE,
+            TIMEOUT,
+            DISCONNECT,
+        }
+
+        // The same rcv_status values under the names AppControl.10.cs uses.
+        private const int NOT_DONE_YET = (int)STATUS.ERROR_SETDATA;
+        private const int NOT_RECEIVE = (int)STATUS.SUCCESS;
+        private const int OK_RECEIVE = (int)STATUS.RECEIVE;
+        private const int TIMEOUT_EXEC = (int)STATUS.TIMEOUT;
+        private const int DISCONNECT = (int)STATUS.DISCONNECT;
+
+        /// <summary>
+        /// The same rcv_status values under the names AppControl.15.cs uses.
+        /// </summary>
+        public static class NCnfUranus
+        {
+            public const int CMD_ANS_INITIAL = (int)STATUS.ERROR_SETDATA;
+            public const int CMD_ANS_OK = (int)STATUS.SUCCESS;
+            public const int CMD_ANS_NG = (int)STATUS.RECEIVE;
+            public const int CMD_ANS_TIMEOUT = (int)STATUS.TIMEOUT;
+            public const int CMD_ANS_DISCONNECT = (int)STATUS.DISCONNECT;
+        }
+
+        /// <summary>
+        /// Colour index of the table writes (0 red, 1 green, 2 blue, as resultCalib's RGB loop).
+        /// </summary>
+        public enum PJ_Color
+        {
+            RED = 0,
+            GREEN,
+            BLUE,
+        }
+
+        /// <summary>
+        /// Colour profile number 1 to 6, as profile_type is passed to the table writes.
+        /// </summary>
+        public enum PROFILETYPE : byte
+        {
+            ZEUS_WXGA_VELROMEX = 1,
+            ZEUS_WUXGA_BRIROREX,
+            ZEUS_WXGA_VELROMEX_3D,
+            ZEUS_WUXGA_BRIROREX_3D,
+            ZEUS_WUXGA_SOLVIMEX_3D,
+            ZEUS_WXGA_belrevel_3D,
         }
 
         /// <summary>

@@ -1,4 +1,4 @@
-using Network_Library.CmdProc;
+using static Network_Library.CmdProc;
 using Sensor_Library;
 using System;
 using System.Text;

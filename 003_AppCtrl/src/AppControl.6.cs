@@ -1032,7 +1032,7 @@ namespace AppCtrl
 									}
 									break;
 
-								case (Byte)EnvCmdType.PT:
+								case 1: // PT (FW), getPM4's code
 									if (sw == true)
 									{
 										tmp_byte_check = this.envCalcParam.pictureTone;
@@ -1043,7 +1043,7 @@ namespace AppCtrl
 									}
 									break;
 
-								case (Byte)EnvCmdType.DA:
+								case 2: // DA (KW)
 									if (sw == true)
 									{
 										tmp_byte_check = this.envCalcParam.darkLevel;
@@ -1054,7 +1054,7 @@ namespace AppCtrl
 									}
 									break;
 
-								case (Byte)EnvCmdType.BR:
+								case 3: // BR (RW)
 									if (sw == true)
 									{
 										tmp_byte_check = this.envCalcParam.brightLevel;
@@ -1065,7 +1065,7 @@ namespace AppCtrl
 									}
 									break;
 
-								case (Byte)EnvCmdType.CO:
+								case 4: // CO
 									if (sw == true)
 									{
 										tmp_byte_check = this.envCalcParam.color;

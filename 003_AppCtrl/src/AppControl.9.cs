@@ -4,8 +4,7 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Globalization;
 
-using Network_Library.TcpipNetwork;
-using Network_Library.CmdProc;
+using static Network_Library.CmdProc;
 using FileIO_Library;
 using Sensor_Library;
 
@@ -1147,5 +1146,136 @@ namespace AppCtrl
             }
         }
         #endregion
+
+        /// <summary>
+        /// Switches the SAX internal pattern (ZEUS_Z1/NX family) in the manner of setAdjustPattern:
+        /// param picks the pattern geometry, on turns it on or off. onSAXPattern follows the
+        /// last accepted switch.
+        /// </summary>
+        public void setSaxPattern(byte param, bool on)
+        {
+            setToCompatible();
+            if (process_type != ProcessType.DO)
+                return;
+
+            Program.mainCtrl.sendN_Comp();
+            rcv_status = -1;
+
+            for (int i = 0; i < TRIALNUM; i++)
+            {
+                timeout_timer.Start();
+                Thread.Sleep(WAIT_TIME_CMP);
+                if (setZLS(param, on))
+                {
+                    do
+                    {
+                        Thread.Sleep(10);
+                    } while (rcv_flag);
+
+                    if (timeout_timer.Enabled == true)
+                        timeout_timer.Stop();
+                    error_code = patternReplyCode();
+                    if (error_code == ErrorCode.SUCCESS)
+                        onSAXPattern = on;
+                }
+                else
+                {
+                    if (timeout_timer.Enabled == true)
+                        timeout_timer.Stop();
+                    error_code = ErrorCode.NOT_SETCOMMAND;
+                }
+                if (!patternRetry(ref i))
+                    return;
+            }
+            setToCEDIA();
+        }
+
+        /// <summary>
+        /// Sets the SAX pattern's red, green and blue levels (0 to 4095). Like
+        /// setAdjustPatternLevel it does not switch command sets itself; the caller is in
+        /// compatible mode.
+        /// </summary>
+        public void setSaxPatternLevel(ushort red, ushort green, ushort blue)
+        {
+            rcv_status = -1;
+            for (int i = 0; i < TRIALNUM; i++)
+            {
+                timeout_timer.Start();
+                Thread.Sleep(WAIT_TIME_CMP);
+                if (setUAD(red, green, blue))
+                {
+                    do
+                    {
+                        Thread.Sleep(10);
+                    } while (rcv_flag);
+
+                    if (timeout_timer.Enabled == true)
+                        timeout_timer.Stop();
+                    error_code = patternReplyCode();
+                }
+                else
+                {
+                    if (timeout_timer.Enabled == true)
+                        timeout_timer.Stop();
+                    error_code = ErrorCode.NOT_SETCOMMAND;
+                }
+                if (!patternRetry(ref i))
+                    return;
+            }
+        }
+
+        /// <summary>
+        /// The reply mapping of setAdjustPattern: a return code of 0 (status 1) is success.
+        /// </summary>
+        private ErrorCode patternReplyCode()
+        {
+            switch (rcv_status)
+            {
+                case 0: return ErrorCode.NULL;
+                case 1: return (returnCode == 0) ? ErrorCode.SUCCESS : ErrorCode.GET_ERRORCODE;
+                case 2: return ErrorCode.TIMEOUT;
+                case 3: return ErrorCode.DISCONNECT;
+                default: return ErrorCode.NOT_RESPONSE;
+            }
+        }
+
+        /// <summary>
+        /// The retry rules of setAdjustPattern for error_code: success ends the loop with DO,
+        /// GET_ERRORCODE and TIMEOUT retry, a lost link reconnects in ADJUST mode. Returns false
+        /// when the caller must return at once with process_type set.
+        /// </summary>
+        private bool patternRetry(ref int i)
+        {
+            if (error_code == ErrorCode.SUCCESS)
+            {
+                i = TRIALNUM;
+                process_type = ProcessType.DO;
+                return true;
+            }
+            if (error_code == ErrorCode.GET_ERRORCODE || error_code == ErrorCode.TIMEOUT)
+                return true;
+            if (error_code == ErrorCode.DISCONNECT || error_code == ErrorCode.NOT_RESPONSE)
+            {
+                if (error_code == ErrorCode.NOT_RESPONSE)
+                {
+                    shutDownNetwork();
+                    Thread.Sleep(WAIT_TIME);
+                }
+                for (int j = 0; j < CONNECT_TRIALNUM; j++)
+                {
+                    initNetwork(CommandMode.ADJUST);
+                    Thread.Sleep(WAIT_TIME);
+
+                    if (okNetWork)
+                        break;
+                }
+                if (okNetWork)
+                    return true;
+                process_type = ProcessType.RE_BOOT;
+                return false;
+            }
+            process_type = (error_code == ErrorCode.NOT_SETCOMMAND) ? ProcessType.TOP : ProcessType.CLOSE;
+            return false;
+        }
     }
 }

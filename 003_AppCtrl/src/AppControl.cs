@@ -4,7 +4,6 @@ using System.Timers;
 
 
 using Network_Library;
-using CommonUI;
 using AppSetingInfoFile;
 using Sensor_Library;
 using System.Threading;

@@ -1,8 +1,6 @@
 using System;
 using System.Windows.Forms;
 using AppCtrl;
-using ControlPanel;
-using WindowsFormsApplication1;
 
 namespace AppCtrl
 {

@@ -5,10 +5,8 @@ using System.Windows.Forms;
 using System.Drawing;
 using System.Drawing.Drawing2D;
 using System.Drawing.Imaging;
-using AppControl;
-using MathLibrary;
+using static AppCtrl.AppControl;
 using Icon_Library;
-using PG_Library;
 
 namespace AppCtrl
 {
@@ -346,7 +344,7 @@ namespace AppCtrl
             {
                 sensorThread.Abort();
             }
-            Program.mainCtrl.focusForm = (int)FORM.TOP;
+            Program.mainCtrl.focusForm = (int)TargetForm.Main;
             Program.topMenu.Visible = true;
             Program.topMenu.ShowInTaskbar = true;
             this.Visible=false;

@@ -3,7 +3,7 @@ using System.Drawing;
 using System.Data;
 using System.Windows.Forms;
 using Network_Library;
-using AppControl;
+using static AppCtrl.AppControl;
 
 namespace AppCtrl
 {
@@ -39,7 +39,7 @@ namespace AppCtrl
             // Any result other than Complete from the last projector command counts as a failure.
             // The caller must check it right after each mainCtrl request, because the next request
             // overwrites process_type.
-            if (Program.mainCtrl.process_type != CmdProc.CommandResult.Complete)
+            if (Program.mainCtrl.process_type != ProcessType.DO)
             {
                 // エラー発生メッセージを表示する。
                 MessageBox.Show(this, Program.mainCtrl.rm.GetString("str_error_1"),
@@ -168,13 +168,13 @@ namespace AppCtrl
                                 Program.mainCtrl.PJ_Type == ProjectorType.NX7 ||
                                 Program.mainCtrl.PJ_Type == ProjectorType.NX5)
                             {
-                                if (Program.mainCtrl.source_type != SourceType.NO_SIGNAL &&
+                                if (Program.mainCtrl.source_type != SourceType.NOSIG &&
                                     Program.mainCtrl.source_type != SourceType._OTHER)
                                     input_check = true;
                             }
                             else
                             {
-                                if (Program.mainCtrl.source_type != SourceType.NO_SIGNAL &&
+                                if (Program.mainCtrl.source_type != SourceType.NOSIG &&
                                     Program.mainCtrl.source_type != SourceType._OTHER &&
                                     Program.mainCtrl.source_type != SourceType._2D4K24Hz &&
                                     Program.mainCtrl.source_type != SourceType._2D4K60Hz)
@@ -447,7 +447,7 @@ namespace AppCtrl
                         Program.mainCtrl.PJ_Type == ProjectorType.NX7 ||
                         Program.mainCtrl.PJ_Type == ProjectorType.NX5)
                     {
-                        if (Program.mainCtrl.source_type != SourceType.NO_SIGNAL &&
+                        if (Program.mainCtrl.source_type != SourceType.NOSIG &&
                             Program.mainCtrl.source_type != SourceType._OTHER)
                             input_check = true;
                     }
@@ -616,7 +616,7 @@ namespace AppCtrl
                         Program.mainCtrl.PJ_Type == ProjectorType.NX7 ||
                         Program.mainCtrl.PJ_Type == ProjectorType.NX5)
                     {
-                        if (Program.mainCtrl.source_type != SourceType.NO_SIGNAL &&
+                        if (Program.mainCtrl.source_type != SourceType.NOSIG &&
                             Program.mainCtrl.source_type != SourceType._OTHER)
                             input_check = true;
                     }
@@ -1037,44 +1037,44 @@ namespace AppCtrl
                 // 初期化
                 if (Program.mainCtrl.onFocusName == true)
                     this.icon1_name.Visible = false;
-                // changeImageType(ENABLE) puts back the enabled image of each icon control; the
+                // changeImageType(LEAVE) puts back the resting image of each icon control; the
                 // icon_ref picture boxes are reset separately to their "a" images.
-                this.icon1.changeImageType(Icon_Library.Icon1.ImageType.ENABLE);
+                this.icon1.changeImageType(Icon_Library.Icon1.ImageType.LEAVE);
                 this.icon1_ref.BackgroundImage = Properties.Resources.icon1_a_ref;
                 this.warning_help.Visible = false;
                 this.help_icon.Visible = false;
 
                 if (Program.mainCtrl.onFocusName == true)
                     this.icon2_name.Visible = false;
-                this.icon2.changeImageType(Icon_Library.Icon2.ImageType.ENABLE);
+                this.icon2.changeImageType(Icon_Library.Icon2.ImageType.LEAVE);
                 this.icon2_ref.BackgroundImage = Properties.Resources.icon2_a_ref;
                 this.warning_help.Visible = false;
                 this.help_icon.Visible = false;
 
                 if (Program.mainCtrl.onFocusName == true)
                     this.icon3_name.Visible = false;
-                this.icon3.changeImageType(Icon_Library.Icon3.ImageType.ENABLE);
+                this.icon3.changeImageType(Icon_Library.Icon3.ImageType.LEAVE);
                 this.icon3_ref.BackgroundImage = Properties.Resources.icon3_a_ref;
                 this.warning_help.Visible = false;
                 this.help_icon.Visible = false;
 
                 if (Program.mainCtrl.onFocusName == true)
                     this.icon4_name.Visible = false;
-                this.icon4.changeImageType(Icon_Library.Icon4.ImageType.ENABLE);
+                this.icon4.changeImageType(Icon_Library.Icon4.ImageType.LEAVE);
                 this.icon4_ref.BackgroundImage = Properties.Resources.icon4_a_ref;
                 this.warning_help.Visible = false;
                 this.help_icon.Visible = false;
 
                 if (Program.mainCtrl.onFocusName == true)
                     this.icon5_name.Visible = false;
-                this.icon5.changeImageType(Icon_Library.Icon5.ImageType.ENABLE);
+                this.icon5.changeImageType(Icon_Library.Icon5.ImageType.LEAVE);
                 this.icon5_ref.BackgroundImage = Properties.Resources.icon5_a_ref;
                 this.warning_help.Visible = false;
                 this.help_icon.Visible = false;
 
                 if (Program.mainCtrl.onFocusName == true)
                     this.icon7_name.Visible = false;
-                this.icon7.changeImageType(Icon_Library.Icon7.ImageType.ENABLE);
+                this.icon7.changeImageType(Icon_Library.Icon7.ImageType.LEAVE);
                 this.icon7_ref.BackgroundImage = Properties.Resources.icon7_a_ref;
                 this.warning_help.Visible = false;
                 this.help_icon.Visible = false;

@@ -959,7 +959,7 @@ namespace AppCtrl
         /// </summary>
         private void showMessage()
         {
-            if (Program.mainCtrl.process_type != AppControl.ErrorKind.NoError)
+            if (Program.mainCtrl.process_type != AppControl.ProcessType.DO)
             {
                 if(loadThread != null)
                 {

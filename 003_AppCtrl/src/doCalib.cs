@@ -2891,7 +2891,7 @@ namespace AppCtrl
             // Called after every projector command. It acts only when process_type shows a
             // failure: it aborts both worker threads, restores projector settings if the network
             // is up, reports the error and returns to the top menu.
-            if (Program.mainCtrl.process_type != AppControl.ProcessType.NONE)
+            if (Program.mainCtrl.process_type != AppControl.ProcessType.DO)
             {
                 //実行スレッドの終了
                 if (calibThread != null) calibThread.Abort();

@@ -223,7 +223,7 @@ namespace AppCtrl
         this.sldr_darkLevel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
         this.sldr_darkLevel.Enabled = false;
         this.sldr_darkLevel.Location = new System.Drawing.Point(439, 350);
-        this.sldr_darkLevel.MenuType = Icon_Library.Menu_slider.MenuName.dark_level;
+        this.sldr_darkLevel.MenuType = Icon_Library.Menu_slider.MenuName.DarkLevel;
         this.sldr_darkLevel.Name = "sldr_darkLevel";
         this.sldr_darkLevel.selectIndex = 0;
         this.sldr_darkLevel.Size = new System.Drawing.Size(320, 25);
@@ -237,7 +237,7 @@ namespace AppCtrl
         this.sldr_brightLevel.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
         this.sldr_brightLevel.Enabled = false;
         this.sldr_brightLevel.Location = new System.Drawing.Point(439, 400);
-        this.sldr_brightLevel.MenuType = Icon_Library.Menu_slider.MenuName.bright_level;
+        this.sldr_brightLevel.MenuType = Icon_Library.Menu_slider.MenuName.BrightLevel;
         this.sldr_brightLevel.Name = "sldr_brightLevel";
         this.sldr_brightLevel.selectIndex = 0;
         this.sldr_brightLevel.Size = new System.Drawing.Size(320, 25);
@@ -251,7 +251,7 @@ namespace AppCtrl
         this.sldr_color.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
         this.sldr_color.Enabled = false;
         this.sldr_color.Location = new System.Drawing.Point(439, 450);
-        this.sldr_color.MenuType = Icon_Library.Menu_slider.MenuName.cl_offset;
+        this.sldr_color.MenuType = Icon_Library.Menu_slider.MenuName.Color;
         this.sldr_color.Name = "sldr_color";
         this.sldr_color.selectIndex = 0;
         this.sldr_color.Size = new System.Drawing.Size(320, 25);
@@ -265,7 +265,7 @@ namespace AppCtrl
         this.sldr_pictureToneW.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
         this.sldr_pictureToneW.Enabled = false;
         this.sldr_pictureToneW.Location = new System.Drawing.Point(439, 300);
-        this.sldr_pictureToneW.MenuType = Icon_Library.Menu_slider.MenuName.pt_offset;
+        this.sldr_pictureToneW.MenuType = Icon_Library.Menu_slider.MenuName.PictureTone_W;
         this.sldr_pictureToneW.Name = "sldr_pictureToneW";
         this.sldr_pictureToneW.selectIndex = 0;
         this.sldr_pictureToneW.Size = new System.Drawing.Size(320, 25);
@@ -278,7 +278,7 @@ namespace AppCtrl
         this.pictureMode.BackgroundImage = ((System.Drawing.Image)(resources.GetObject("pictureMode.BackgroundImage")));
         this.pictureMode.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
         this.pictureMode.Location = new System.Drawing.Point(439, 236);
-        this.pictureMode.MenuType = Icon_Library.Menu_text.MenuName.pictureMode;
+        this.pictureMode.MenuType = Icon_Library.Menu_text.MenuName.PictureMode;
         this.pictureMode.Name = "pictureMode";
         this.pictureMode.selectIndex = 0;
         this.pictureMode.Size = new System.Drawing.Size(320, 25);

@@ -674,7 +674,7 @@ namespace AppCtrl
         /// </summary>
         private void showMessage()
         {
-            if (Program.mainCtrl.process_type != AppControl.ProcessType.NO_ERROR)
+            if (Program.mainCtrl.process_type != AppControl.ProcessType.DO)
             {
                 if (null != saveThread)
                 {

@@ -1,6 +1,6 @@
 using System.Text;
 using System.Windows.Forms;
-using AppControl;
+using static AppCtrl.AppControl;
 
 using Icon_Library;
 

@@ -2,9 +2,8 @@ using System.Data;
 using System.Drawing;
 using System.Text;
 using System.Windows.Forms;
-using AppControl;
+using static AppCtrl.AppControl;
 using AppSetingInfoFile;
-using NetControl;
 using Icon_Library;
 using FileIO_Library;
 

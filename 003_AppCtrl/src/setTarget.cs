@@ -306,7 +306,7 @@ namespace AppCtrl
       this.osdItem8.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
       this.osdItem8.Enabled = false;
       this.osdItem8.Location = new System.Drawing.Point(425, 260);
-      this.osdItem8.MenuType = Icon_Library.Menu_slider.MenuName.RGaindown;
+      this.osdItem8.MenuType = Icon_Library.Menu_slider.MenuName.LensAperture;
       this.osdItem8.Name = "osdItem8";
       this.osdItem8.selectIndex = 0;
       this.osdItem8.Size = new System.Drawing.Size(320, 25);
@@ -321,7 +321,7 @@ namespace AppCtrl
       this.osdItem9.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
       this.osdItem9.Enabled = false;
       this.osdItem9.Location = new System.Drawing.Point(425, 486);
-      this.osdItem9.MenuType = Icon_Library.Menu_text.MenuName.Grating;
+      this.osdItem9.MenuType = Icon_Library.Menu_text.MenuName.GammaCalibResult;
       this.osdItem9.Name = "osdItem9";
       this.osdItem9.selectIndex = 0;
       this.osdItem9.Size = new System.Drawing.Size(320, 25);
@@ -336,7 +336,7 @@ namespace AppCtrl
       this.osdItem7.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
       this.osdItem7.Enabled = false;
       this.osdItem7.Location = new System.Drawing.Point(425, 394);
-      this.osdItem7.MenuType = Icon_Library.Menu_text.MenuName.GammaMethod;
+      this.osdItem7.MenuType = Icon_Library.Menu_text.MenuName.Filter;
       this.osdItem7.Name = "osdItem7";
       this.osdItem7.selectIndex = 0;
       this.osdItem7.Size = new System.Drawing.Size(320, 25);
@@ -351,7 +351,7 @@ namespace AppCtrl
       this.osdItem6.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
       this.osdItem6.Enabled = false;
       this.osdItem6.Location = new System.Drawing.Point(425, 310);
-      this.osdItem6.MenuType = Icon_Library.Menu_text.MenuName.PointModel;
+      this.osdItem6.MenuType = Icon_Library.Menu_text.MenuName.LampPower;
       this.osdItem6.Name = "osdItem6";
       this.osdItem6.selectIndex = 0;
       this.osdItem6.Size = new System.Drawing.Size(320, 25);
@@ -370,7 +370,7 @@ namespace AppCtrl
       this.osdItem5.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
       this.osdItem5.Enabled = false;
       this.osdItem5.Location = new System.Drawing.Point(425, 210);
-      this.osdItem5.MenuType = Icon_Library.Menu_text.MenuName.PatternOption;
+      this.osdItem5.MenuType = Icon_Library.Menu_text.MenuName.ClearMotionDrive;
       this.osdItem5.Name = "osdItem5";
       this.osdItem5.selectIndex = 0;
       this.osdItem5.Size = new System.Drawing.Size(320, 25);
@@ -386,7 +386,7 @@ namespace AppCtrl
       this.osdItem4.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
       this.osdItem4.Enabled = false;
       this.osdItem4.Location = new System.Drawing.Point(50, 310);
-      this.osdItem4.MenuType = Icon_Library.Menu_text.MenuName.ImageFormat;
+      this.osdItem4.MenuType = Icon_Library.Menu_text.MenuName.Gamma;
       this.osdItem4.Name = "osdItem4";
       this.osdItem4.selectIndex = 0;
       this.osdItem4.Size = new System.Drawing.Size(320, 25);
@@ -402,7 +402,7 @@ namespace AppCtrl
       this.osdItem3.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
       this.osdItem3.Enabled = false;
       this.osdItem3.Location = new System.Drawing.Point(50, 260);
-      this.osdItem3.MenuType = Icon_Library.Menu_text.MenuName.ImagePatch;
+      this.osdItem3.MenuType = Icon_Library.Menu_text.MenuName.ColorTemp;
       this.osdItem3.Name = "osdItem3";
       this.osdItem3.selectIndex = 0;
       this.osdItem3.Size = new System.Drawing.Size(320, 25);
@@ -418,7 +418,7 @@ namespace AppCtrl
       this.osdItem2.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
       this.osdItem2.Enabled = false;
       this.osdItem2.Location = new System.Drawing.Point(50, 210);
-      this.osdItem2.MenuType = Icon_Library.Menu_text.MenuName.PanelModel;
+      this.osdItem2.MenuType = Icon_Library.Menu_text.MenuName.ColorProfile;
       this.osdItem2.Name = "osdItem2";
       this.osdItem2.selectIndex = 0;
       this.osdItem2.Size = new System.Drawing.Size(320, 25);
@@ -433,7 +433,7 @@ namespace AppCtrl
       this.osdItem1.BackgroundImageLayout = System.Windows.Forms.ImageLayout.Center;
       this.osdItem1.Enabled = false;
       this.osdItem1.Location = new System.Drawing.Point(50, 155);
-      this.osdItem1.MenuType = Icon_Library.Menu_text.MenuName.ColorTemp;
+      this.osdItem1.MenuType = Icon_Library.Menu_text.MenuName.PictureMode;
       this.osdItem1.Name = "osdItem1";
       this.osdItem1.selectIndex = 0;
       this.osdItem1.Size = new System.Drawing.Size(320, 25);

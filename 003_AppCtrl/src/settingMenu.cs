@@ -322,7 +322,7 @@ namespace AppCtrl
                 if (Program.mainCtrl.OkNetWork)
                 {
                     // プロジェクタの種類を取得する
-                    if (Program.mainCtrl.PJ_Type == AppControl.ProjectorType.NP)
+                    if (Program.mainCtrl.PJ_Type == AppControl.ProjectorType.OTHER)
                     {
                         // NP=プロジェクタの種類を取得
                         Program.mainCtrl.getModelType();
