@@ -605,7 +605,7 @@ namespace AppCtrl
         /// </summary>
         private void showMessage()
         {
-            if (Program.mainCtrl.process_type != Network_Library.CmdProc.ReceiveProcess.OK)
+            if (Program.mainCtrl.process_type != AppControl.ProcessType.DO)
             {
                 if (importThread != null)
                 {
@@ -947,7 +947,7 @@ namespace AppCtrl
                     // connection.
                     Program.mainCtrl.getEcoMode();
 
-                    if (Program.mainCtrl.process_type != Network_Library.CmdProc.ReceiveProcess.OK)
+                    if (Program.mainCtrl.process_type != AppControl.ProcessType.DO)
                     {
                         MessageBox.Show(this,
                                         Program.mainCtrl.rm.GetString("str_error_1"),
