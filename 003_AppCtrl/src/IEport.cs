@@ -160,7 +160,13 @@ namespace AppCtrl
             onProfile = chkProfile.Checked;
             target = (ushort)gammaTarget.SelectedIndex;
             profile = (byte)(profileNo.SelectedIndex + 1);
-            workThread = new Thread(job);
+            // A folder or file that cannot be written ends the job with its message.
+            workThread = new Thread(() =>
+            {
+                try { job(); }
+                catch (IOException ex) { report(ex.Message); }
+                catch (UnauthorizedAccessException ex) { report(ex.Message); }
+            });
             workThread.Start();
         }
 
