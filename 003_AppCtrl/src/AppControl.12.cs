@@ -175,7 +175,7 @@ namespace AppCtrl
                                                         // The bound is checked for every byte pair, so reply
                                                         // data past L2PROLUT_LENGTH is dropped rather than
                                                         // stored.
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             // The high byte comes first. For example, bytes 0x12
                                                             // and 0x34 are stored as 0x1234.
@@ -184,16 +184,16 @@ namespace AppCtrl
                                                             // backup chooses whether the reply goes into the
                                                             // *_backup array or the working array. The indexing
                                                             // is the same for both.
-                                                            this.l2proRed_backup[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.l2proRed_backup[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.l2proRed[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.l2proRed[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                 }
@@ -201,20 +201,20 @@ namespace AppCtrl
                                                 {
                                                     if (backup)
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.l2ipRed_backup[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.l2ipRed_backup[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.l2ipRed[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.l2ipRed[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                 }
@@ -222,20 +222,20 @@ namespace AppCtrl
                                                 {
                                                     if (backup)
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.p1Red_backup[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.p1Red_backup[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.p1Red[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.p1Red[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                 }
@@ -245,20 +245,20 @@ namespace AppCtrl
                                                 {
                                                     if (backup)
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.l2proGreen_backup[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.l2proGreen_backup[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.l2proGreen[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.l2proGreen[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                 }
@@ -266,20 +266,20 @@ namespace AppCtrl
                                                 {
                                                     if (backup)
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.l2ipGreen_backup[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.l2ipGreen_backup[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.l2ipGreen[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.l2ipGreen[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                 }
@@ -287,20 +287,20 @@ namespace AppCtrl
                                                 {
                                                     if (backup)
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.p1Green_backup[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.p1Green_backup[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.p1Green[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.p1Green[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                 }
@@ -310,20 +310,20 @@ namespace AppCtrl
                                                 {
                                                     if (backup)
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.l2proBlue_backup[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.l2proBlue_backup[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.l2proBlue[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.l2proBlue[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                 }
@@ -331,20 +331,20 @@ namespace AppCtrl
                                                 {
                                                     if (backup)
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.l2ipBlue_backup[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.l2ipBlue_backup[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.l2ipBlue[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.l2ipBlue[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                 }
@@ -352,20 +352,20 @@ namespace AppCtrl
                                                 {
                                                     if (backup)
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.p1Blue_backup[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.p1Blue_backup[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.p1Blue[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.p1Blue[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                 }
@@ -637,21 +637,21 @@ namespace AppCtrl
                                                 {
                                                     if (backup)
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             // For example, 0x0F and 0xFF combine to 0x0FFF.
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.l2proRed_backup[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.l2proRed_backup[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.l2proRed[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.l2proRed[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                 }
@@ -659,20 +659,20 @@ namespace AppCtrl
                                                 {
                                                     if (backup)
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.l2ipRed_backup[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.l2ipRed_backup[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.l2ipRed[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.l2ipRed[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                 }
@@ -680,20 +680,20 @@ namespace AppCtrl
                                                 {
                                                     if (backup)
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.p1Red_backup[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.p1Red_backup[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.p1Red[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.p1Red[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                 }
@@ -703,20 +703,20 @@ namespace AppCtrl
                                                 {
                                                     if (backup)
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.l2proGreen_backup[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.l2proGreen_backup[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.l2proGreen[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.l2proGreen[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                 }
@@ -724,20 +724,20 @@ namespace AppCtrl
                                                 {
                                                     if (backup)
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.l2ipGreen_backup[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.l2ipGreen_backup[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.l2ipGreen[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.l2ipGreen[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                 }
@@ -745,20 +745,20 @@ namespace AppCtrl
                                                 {
                                                     if (backup)
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.p1Green_backup[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.p1Green_backup[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.p1Green[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.p1Green[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                 }
@@ -768,20 +768,20 @@ namespace AppCtrl
                                                 {
                                                     if (backup)
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.l2proBlue_backup[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.l2proBlue_backup[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.l2proBlue[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.l2proBlue[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                 }
@@ -789,20 +789,20 @@ namespace AppCtrl
                                                 {
                                                     if (backup)
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.l2ipBlue_backup[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.l2ipBlue_backup[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.l2ipBlue[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.l2ipBlue[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                 }
@@ -810,20 +810,20 @@ namespace AppCtrl
                                                 {
                                                     if (backup)
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.p1Blue_backup[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.p1Blue_backup[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                     else
                                                     {
-                                                        if (bank * 256 + k < L2PROLUT_LENGTH)
+                                                        if ((bank * 256 + k) / 2 < L2PROLUT_LENGTH)
                                                         {
                                                             int data1 = rcvData[k + 0] << 8;
                                                             int data2 = rcvData[k + 1];
-                                                            this.p1Blue[bank * 256 + k / 2] = (ushort)(data1 + data2);
+                                                            this.p1Blue[(bank * 256 + k) / 2] = (ushort)(data1 + data2);
                                                         }
                                                     }
                                                 }

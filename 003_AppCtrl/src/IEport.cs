@@ -290,6 +290,9 @@ namespace AppCtrl
                 if (!check()) return;
                 ctrl.setToCEDIA();
                 if (!check()) return;
+                // The profile command carries the cine filter, read first.
+                ctrl.getPctAdjParam(7);
+                if (!check()) return;
                 ctrl.setIEportFilterType(profile);
                 if (!check()) return;
             }
