@@ -9,6 +9,8 @@ using Xunit;
 namespace Tests
 {
     // J1: the program's start as Program.Main joins it (AppControl, then TopMenu), and the language.
+    // It shares the application-data variable with AppInfoTests, so the two do not run at once.
+    [Collection("XDG_CONFIG_HOME")]
     public class AppCtrlTests : IDisposable
     {
         private readonly string _config = Path.Combine(Path.GetTempPath(), "appctrl-" + Guid.NewGuid().ToString("N"));

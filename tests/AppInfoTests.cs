@@ -6,6 +6,7 @@ using Xunit;
 namespace Tests
 {
     // J10: the settings file round trip, in a temporary application-data folder.
+    [Collection("XDG_CONFIG_HOME")]
     public class AppInfoTests : IDisposable
     {
         private readonly string _home = Path.Combine(Path.GetTempPath(), "appinfo-" + Guid.NewGuid().ToString("N"));
