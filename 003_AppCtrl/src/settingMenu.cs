@@ -322,7 +322,7 @@ namespace AppCtrl
                 if (Program.mainCtrl.OkNetWork)
                 {
                     // プロジェクタの種類を取得する
-                    if (Program.mainCtrl.PJ_Type == AppControl.ProjectorType.NP)
+                    if (Program.mainCtrl.PJ_Type == AppControl.ProjectorType.OTHER)
                     {
                         // NP=プロジェクタの種類を取得
                         Program.mainCtrl.getModelType();
@@ -605,7 +605,7 @@ namespace AppCtrl
         /// </summary>
         private void showMessage()
         {
-            if (Program.mainCtrl.process_type != Network_Library.CmdProc.ReceiveProcess.OK)
+            if (Program.mainCtrl.process_type != AppControl.ProcessType.DO)
             {
                 if (importThread != null)
                 {
@@ -947,7 +947,7 @@ namespace AppCtrl
                     // connection.
                     Program.mainCtrl.getEcoMode();
 
-                    if (Program.mainCtrl.process_type != Network_Library.CmdProc.ReceiveProcess.OK)
+                    if (Program.mainCtrl.process_type != AppControl.ProcessType.DO)
                     {
                         MessageBox.Show(this,
                                         Program.mainCtrl.rm.GetString("str_error_1"),
