@@ -6,13 +6,14 @@
 //
 // It listens on 127.0.0.1:PORT, accepts every command with return code 0, keeps what is set
 // (by command and parameters/address: values, tables and memory banks sent as data blocks) and
-// answers queries from that store ("0", or zeros of the asked length, for what was never set).
+// answers queries from that store ("0", "00" for picture adjust PM, or zeros of the asked length, for what was never set).
 // The model (Z0A, 4-character code; NX9 = B2A1, NX7 = B2A2, NX5 = B2A3, other codes read as an
 // unknown model), the input signal (Z05, two hex digits, e.g. 0A = 1080p 24Hz, 1C = 3D 24Hz,
 // 33 = 3D 60Hz, 50 = 4K 24Hz, 52 = 4K 30Hz; default 06 = 1080i 60Hz) and whether an input is
 // enabled (SC, "1", or "0" with --no-signal) are put in the store at start.
 // The colour shown (adjust pattern ZE0 on/off with levels ZE1 "RRGGBB", or three 3-digit 12-bit
-// levels; internal test pattern UED/UEF, shown as full white) is written as "r g b", fractions of
+// levels; SAX pattern ZLS on/off with levels UAD "RRRGGGBBB"; internal test pattern UED/UEF,
+// shown as full white) is written as "r g b", fractions of
 // full level, to $PROJECTOR_STUB_PATTERN (default /tmp/projector-stub-pattern.txt).
 using System;
 using System.Collections.Generic;
@@ -36,8 +37,8 @@ namespace ProjectorStub
         private readonly List<TcpClient> clients = new List<TcpClient>();
         private readonly string patternFile;
         private TcpListener listener;
-        private bool adjustOn, testOn;
-        private double[] level = { 1, 1, 1 };
+        private bool adjustOn, saxOn, testOn;
+        private double[] level = { 1, 1, 1 }, saxLevel = { 1, 1, 1 };
         private string shown;
 
         public Projector(string model, string input, bool signal)
@@ -142,7 +143,7 @@ namespace ProjectorStub
                         lock (store)
                         {
                             if (!store.TryGetValue(cmd + "|" + Text(p1) + "|" + p2, out data))
-                                data = length > 0 ? new byte[length] : Encoding.ASCII.GetBytes("0");
+                                data = length > 0 ? new byte[length] : Encoding.ASCII.GetBytes(cmd == "PM" ? "00" : "0");
                         }
                         if (length > 0 && data.Length != length) Array.Resize(ref data, length);
                         Answer(s, 'R', data);
@@ -195,6 +196,8 @@ namespace ProjectorStub
                 {
                     case "ZE0": adjustOn = value != "00"; break;
                     case "ZE1": level = Levels(value) ?? level; break;
+                    case "ZLS": saxOn = value == "1"; break;
+                    case "UAD": saxLevel = Levels(value) ?? saxLevel; break;
                     case "UED":
                     case "UEF": testOn = value != "0"; break;
                     default: return;
@@ -221,7 +224,7 @@ namespace ProjectorStub
 
         private void Show()
         {
-            double[] rgb = adjustOn ? level : testOn ? new double[] { 1, 1, 1 } : new double[] { 0, 0, 0 };
+            double[] rgb = adjustOn ? level : saxOn ? saxLevel : testOn ? new double[] { 1, 1, 1 } : new double[] { 0, 0, 0 };
             string line = string.Format(CultureInfo.InvariantCulture, "{0} {1} {2}", rgb[0], rgb[1], rgb[2]);
             if (line == shown) return;
             shown = line;
