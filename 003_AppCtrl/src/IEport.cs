@@ -342,8 +342,8 @@ namespace AppCtrl
             Program.mainCtrl.focusForm = (int)TargetForm.Main;
             Program.topMenu.Visible = true;
             Program.topMenu.ShowInTaskbar = true;
-            this.Visible = false;
             this.ShowInTaskbar = false;
+            this.Visible = false;
             this.Close();
         }
     }

@@ -140,8 +140,8 @@ namespace AppCtrl
                 next = new SetItem();
             next.ShowInTaskbar = true;
             next.Visible = true;
-            this.Visible = false;
             this.ShowInTaskbar = false;
+            this.Visible = false;
             this.Close();
         }
 
@@ -153,8 +153,8 @@ namespace AppCtrl
             Program.mainCtrl.focusForm = (int)TargetForm.Main;
             Program.topMenu.Visible = true;
             Program.topMenu.ShowInTaskbar = true;
-            this.Visible = false;
             this.ShowInTaskbar = false;
+            this.Visible = false;
             this.Close();
         }
     }

@@ -347,8 +347,8 @@ namespace AppCtrl
             Program.mainCtrl.focusForm = (int)TargetForm.Main;
             Program.topMenu.Visible = true;
             Program.topMenu.ShowInTaskbar = true;
-            this.Visible=false;
             this.ShowInTaskbar = false;
+            this.Visible=false;
             this.Close();
         }
         #region GUI response
@@ -388,8 +388,8 @@ namespace AppCtrl
             SelectItem sel = new SelectItem();
             sel.ShowInTaskbar = true;
             sel.Visible = true;
-            this.Visible = false;
             this.ShowInTaskbar = false;
+            this.Visible = false;
             this.Close();
 
         }
@@ -434,8 +434,8 @@ namespace AppCtrl
             setTarget st = new setTarget();
             st.ShowInTaskbar = true;
             st.Visible = true;
-            this.Visible = false;
             this.ShowInTaskbar = false;
+            this.Visible = false;
             this.Close();
         }
 

@@ -192,8 +192,8 @@ namespace AppCtrl
                                 // The top menu is hidden, not closed. Closing it would run
                                 // FormClosing and disconnect the projector and sensor.
                                 // VisibleChanged resets the icons when it is shown again.
-                                Program.topMenu.Visible = false;
                                 Program.topMenu.ShowInTaskbar = false;
+                                Program.topMenu.Visible = false;
                             }
                             else
                             {
@@ -333,8 +333,8 @@ namespace AppCtrl
             createProfile CreateForm = new createProfile();
             CreateForm.ShowInTaskbar = true;
             CreateForm.Visible = true;
-            Program.topMenu.Visible = false;
             Program.topMenu.ShowInTaskbar = false;
+            Program.topMenu.Visible = false;
 
             this.icon2.Cursor = Cursors.Hand;
         }
@@ -464,8 +464,8 @@ namespace AppCtrl
                         IEport IExportForm = new IEport();
                         IExportForm.ShowInTaskbar = true;
                         IExportForm.Visible = true;
-                        Program.topMenu.Visible = false;
                         Program.topMenu.ShowInTaskbar = false;
+                        Program.topMenu.Visible = false;
                     }
                     else
                     {
@@ -638,8 +638,8 @@ namespace AppCtrl
                             SelectItem selectForm = new SelectItem();
                             selectForm.ShowInTaskbar = true;
                             selectForm.Visible = true;
-                            Program.topMenu.Visible = false;
                             Program.topMenu.ShowInTaskbar = false;
+                            Program.topMenu.Visible = false;
                         }
                         else
                         {
@@ -751,8 +751,8 @@ namespace AppCtrl
             settingMenu SettingMenuForm = new settingMenu();
             SettingMenuForm.ShowInTaskbar = true;
             SettingMenuForm.Visible = true;
-            Program.topMenu.Visible = false;
             Program.topMenu.ShowInTaskbar = false;
+            Program.topMenu.Visible = false;
         }
 
         /// <summary>
@@ -862,8 +862,8 @@ namespace AppCtrl
                         createGamma GammaForm = new createGamma();
                         GammaForm.ShowInTaskbar = true;
                         GammaForm.Visible = true;
-                        Program.topMenu.Visible = false;
                         Program.topMenu.ShowInTaskbar = false;
+                        Program.topMenu.Visible = false;
                     }
                     else
                     {

@@ -1004,8 +1004,8 @@ namespace AppCtrl
                 Program.topMenu.Visible = true;
                 Program.topMenu.ShowInTaskbar = true;
 
-                this.Visible = false;
                 this.ShowInTaskbar = false;
+                this.Visible = false;
                 this.Close();
             }
         }
@@ -1335,8 +1335,8 @@ namespace AppCtrl
             Program.topMenu.Visible = true;
             Program.topMenu.ShowInTaskbar = true;
             
-            this.Visible = false;
             this.ShowInTaskbar = false;
+            this.Visible = false;
             this.Close();
         }
 

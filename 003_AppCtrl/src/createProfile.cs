@@ -1118,8 +1118,8 @@ namespace AppCtrl
             // visible.
             Program.topMenu.Visible = true;
             Program.topMenu.ShowInTaskbar = true;
-            this.Visible = false;
             this.ShowInTaskbar = false;
+            this.Visible = false;
 
             this.Close();
         }

@@ -809,8 +809,8 @@ namespace AppCtrl
             fCalib.Visible = true;
             fCalib.ShowInTaskbar = true;
 
-            this.Visible = false;
             this.ShowInTaskbar = false;
+            this.Visible = false;
 
             Close();
         }
@@ -2993,8 +2993,8 @@ namespace AppCtrl
                 Program.topMenu.Visible = true;
                 Program.topMenu.ShowInTaskbar = true;
 
-                this.Visible = false;
                 this.ShowInTaskbar = false;
+                this.Visible = false;
 
                 Close();
             }
@@ -3143,8 +3143,8 @@ namespace AppCtrl
             Program.topMenu.Visible = true;
             Program.topMenu.ShowInTaskbar = true;
 
-            this.Visible = false;
             this.ShowInTaskbar = false;
+            this.Visible = false;
 
             Close();
 
@@ -3267,8 +3267,8 @@ namespace AppCtrl
                 Program.topMenu.Visible = true;
                 Program.topMenu.ShowInTaskbar = true;
 
-                this.Visible = false;
                 this.ShowInTaskbar = false;
+                this.Visible = false;
 
                 Close();
             }

@@ -1259,8 +1259,8 @@ namespace AppCtrl
                 Program.mainCtrl.focusForm = 0;
                 Program.topMenu.Visible = true;
                 Program.topMenu.ShowInTaskbar = true;
-                this.Visible = false;
                 this.ShowInTaskbar = false;
+                this.Visible = false;
                 this.Close();
             }
         }
@@ -1422,8 +1422,8 @@ namespace AppCtrl
             Program.mainCtrl.focusForm = 0;
             Program.topMenu.Visible = true;
             Program.topMenu.ShowInTaskbar = true;
-            this.Visible = false;
             this.ShowInTaskbar = false;
+            this.Visible = false;
             this.Close();
         }
 

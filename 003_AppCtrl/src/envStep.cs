@@ -372,8 +372,8 @@ namespace AppCtrl
                         SelectItem subFrm = new SelectItem();
                         subFrm.Visible = true;
                         subFrm.ShowInTaskbar = true;
-                        this.Visible = false;
                         this.ShowInTaskbar = false;
+                        this.Visible = false;
                         this.Close();
                         return;
                     }
@@ -405,8 +405,8 @@ namespace AppCtrl
             Program.mainCtrl.focusForm = 0;
             Program.topMenu.Visible = true;
             Program.topMenu.ShowInTaskbar = true;
-            this.Visible = false;
             this.ShowInTaskbar = false;
+            this.Visible = false;
             this.Close();
         }
         /// <summary>
@@ -450,8 +450,8 @@ namespace AppCtrl
                 SelectItem subFrm = new SelectItem();
                 subFrm.Visible = true;
                 subFrm.ShowInTaskbar = true;
-                this.Visible = false;
                 this.ShowInTaskbar = false;
+                this.Visible = false;
                 this.Close();
             }
             else if (stepStatus == 1)
@@ -661,8 +661,8 @@ namespace AppCtrl
                 envResult subFrm = new envResult();
                 subFrm.ShowInTaskbar = true;
                 subFrm.Visible = true;
-                this.Visible = false;
                 this.ShowInTaskbar = false;
+                this.Visible = false;
                 this.Close();
             }
             else

@@ -305,8 +305,8 @@ namespace AppCtrl
             // a visible window.
             Program.topMenu.Visible = true;
             Program.topMenu.ShowInTaskbar = true;
-            this.Visible = false;
             ShowInTaskbar = false;
+            this.Visible = false;
 
             this.Close();
         }
@@ -722,8 +722,8 @@ namespace AppCtrl
 
                 Program.topMenu.Visible = true;
                 Program.topMenu.ShowInTaskbar = true;
-                this.Visible = false;
                 ShowInTaskbar = false;
+                this.Visible = false;
                 Close();
             }
         }
@@ -1792,8 +1792,8 @@ namespace AppCtrl
 
                 Program.topMenu.Visible = true;
                 Program.topMenu.ShowInTaskbar = true;
-                this.Visible = false;
                 ShowInTaskbar = false;
+                this.Visible = false;
                 Close();
             }
             else

@@ -25,8 +25,8 @@ namespace AppCtrl
 			doCalib calibForm = new doCalib();
 			calibForm.Visible = true;
 			calibForm.ShowInTaskbar = true;
-			this.Visible = false;
 			this.ShowInTaskbar = false;
+			this.Visible = false;
 			this.Close();
 		}
 
@@ -58,8 +58,8 @@ namespace AppCtrl
 			SetItem setItemForm = new SetItem();
 			setItemForm.Visible = true;
 			setItemForm.ShowInTaskbar = true;
-			this.Visible = false;
 			this.ShowInTaskbar = false;
+			this.Visible = false;
 			this.Close();
 		}
 

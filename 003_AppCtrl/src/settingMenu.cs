@@ -656,8 +656,8 @@ namespace AppCtrl
                 // visible window.
                 Program.topMenu.Visible = true;
                 Program.topMenu.ShowInTaskbar = true;
-                this.Visible = false;
                 ShowInTaskbar = false;
+                this.Visible = false;
                 Close();
             }
         }
@@ -834,8 +834,8 @@ namespace AppCtrl
 
                 Program.topMenu.Visible = true;
                 Program.topMenu.ShowInTaskbar = true;
-                this.Visible = false;
                 ShowInTaskbar = false;
+                this.Visible = false;
                 Close();
             }
         }
@@ -874,8 +874,8 @@ namespace AppCtrl
             // Menuへ戻る
             Program.topMenu.Visible = true;
             Program.topMenu.ShowInTaskbar = true;
-            this.Visible = false;
             ShowInTaskbar = false;
+            this.Visible = false;
 
             Close();
         }
