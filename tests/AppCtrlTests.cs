@@ -55,7 +55,7 @@ namespace Tests
             AppControl ctrl = Start();
             Assert.True(_top.Visible);
             Assert.Equal(1, ctrl.languageType);
-            Assert.Equal("キャリブレーション", IconName());
+            Assert.Equal("校正", IconName());
         }
 
         [Fact]
@@ -66,7 +66,7 @@ namespace Tests
             Assert.Equal("Calibration", IconName());
             ctrl.languageType = 1;
             ctrl.setLanguage();
-            Assert.Equal("キャリブレーション", ctrl.rm.GetString("str_icon1"));
+            Assert.Equal("校正", ctrl.rm.GetString("str_icon1"));
         }
     }
 }
