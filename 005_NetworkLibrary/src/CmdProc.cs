@@ -24,15 +24,16 @@ namespace Network_Library
     {
         /// <summary>
         /// The projector's command sets. CEDIA is 0, the default, so a CommandMode field left
-        /// unset (AppControl's CEDIA) means CEDIA. SET_MESSAGEID is the compatible command set
-        /// reached by setting the message ID, so it is the same value as COMPATIBLE.
+        /// unset (AppControl's CEDIA) means CEDIA. NORMAL, the set a link opens in, is CEDIA:
+        /// AppControl connects in NORMAL and then sends its CEDIA commands. SET_MESSAGEID is the
+        /// compatible command set reached by setting the message ID, so it is the same value as COMPATIBLE.
         /// </summary>
         public enum CommandMode
         {
             CEDIA = 0,
+            NORMAL = CEDIA,
             COMPATIBLE,
             SET_MESSAGEID = COMPATIBLE,
-            NORMAL,
             READY,
             COMMAND_CLEARING,
             SERVER,
