@@ -340,6 +340,9 @@ namespace AppCtrl
             if (click_flag == true) return;
             click_flag = true;
             Program.mainCtrl.focusForm = (int)TargetForm.Main;
+            // As the other screens do on closing: the next icon opens its own link.
+            if (Program.mainCtrl.OkNetWork)
+                Program.mainCtrl.shutDownNetwork();
             Program.topMenu.Visible = true;
             Program.topMenu.ShowInTaskbar = true;
             this.ShowInTaskbar = false;

@@ -1,0 +1,82 @@
+using System;
+using System.IO;
+using AppCtrl;
+using FileIO_Library;
+using Network_Library;
+using ProjectorStub;
+using Xunit;
+
+namespace Tests
+{
+    // J6: IEport's backup and restore, through the AppControl methods the form calls, against the
+    // projector stand-in in-process: what is restored to one projector is what a backup reads back.
+    public class ImportExportTests : IDisposable
+    {
+        private readonly string _dir = Path.Combine(Path.GetTempPath(), "ieport-" + Guid.NewGuid().ToString("N"));
+        private readonly string _oldConfig = Environment.GetEnvironmentVariable("XDG_CONFIG_HOME");
+        private readonly AppControl _ctrl;
+        private Projector _stub;
+
+        public ImportExportTests()
+        {
+            Directory.CreateDirectory(_dir);
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _dir);
+            Environment.SetEnvironmentVariable("PROJECTOR_STUB_PATTERN", Path.Combine(_dir, "pattern.txt"));
+            _ctrl = new AppControl();
+            typeof(AppControl).Assembly.GetType("AppCtrl.Program").GetField("mainCtrl").SetValue(null, _ctrl);
+            _ctrl.IP_adrs = "127.0.0.1";
+        }
+
+        public void Dispose()
+        {
+            _ctrl.shutDownNetwork();
+            if (_stub != null) _stub.Stop();
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", _oldConfig);
+            Directory.Delete(_dir, true);
+        }
+
+        // a fresh projector (an empty store), connected as TopMenu's icon3 does
+        private void NewProjector()
+        {
+            _ctrl.shutDownNetwork();
+            if (_stub != null) _stub.Stop();
+            _stub = new Projector("B2A1", "06", true);
+            _ctrl.portNum = _stub.Start(0);
+            _ctrl.initNetwork(CmdProc.CommandMode.NORMAL);
+            _ctrl.getModelType();
+            Assert.Equal(AppControl.ProjectorType.NX9, _ctrl.PJ_Type);
+        }
+
+        private void Export(string gammaFile)
+        {
+            ushort[][] data = new ushort[3][];
+            _ctrl.setToCompatible();
+            for (ushort ch = 0; ch < 3; ch++) _ctrl.getManualGammaData(1, ch, out data[ch]);
+            _ctrl.setToCEDIA();
+            Assert.Equal(AppControl.ProcessType.DO, _ctrl.process_type);
+            Assert.True(_ctrl.saveGammaData(gammaFile, ref data[0], ref data[1], ref data[2]));
+        }
+
+        [Fact]
+        public void GammaBackupRestoredToAnotherProjectorReadsBackTheSame()
+        {
+            string saved = Path.Combine(_dir, "saved.jgd"), again = Path.Combine(_dir, "again.jgd");
+            var table = new FileIO.st_jgd_parame { red = new ushort[12], green = new ushort[12], blue = new ushort[12] };
+            for (int i = 0; i < 12; i++) { table.red[i] = (ushort)(100 + i); table.green[i] = (ushort)(2000 + 7 * i); table.blue[i] = (ushort)(40000 + i); }
+            Assert.True(FileIO.SaveGammaData(saved, ref table));
+
+            NewProjector();
+            Assert.True(_ctrl.openGammaData(saved));
+            _ctrl.setToCompatible();
+            for (ushort ch = 0; ch < 3; ch++) _ctrl.setJGD(1, ch);
+            _ctrl.setToCEDIA();
+            Assert.Equal(AppControl.ProcessType.DO, _ctrl.process_type);
+            Export(again);
+            Assert.Equal(File.ReadAllBytes(saved), File.ReadAllBytes(again));
+
+            NewProjector();
+            Export(again);
+            Assert.NotEqual(File.ReadAllBytes(saved), File.ReadAllBytes(again));
+        }
+    }
+}
