@@ -415,6 +415,9 @@ namespace AppCtrl
         /// </summary>
         private void envStep_Load(object sender, EventArgs e)
         {
+            // Under Mono a ShowInTaskbar change while a click is handled recreates the window and
+            // raises Load again; the pattern and the step are set at the first load only.
+            if (click_flag) return;
             stepStatus = 0;
             if (Program.mainCtrl.OnReonInternalPattern == false)
             {
