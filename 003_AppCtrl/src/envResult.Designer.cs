@@ -1269,6 +1269,12 @@ namespace AppCtrl
         private System.Threading.Thread setEnvParamThread;
         private void envResult_Load( object sender, EventArgs e )
         {
+            // Under Mono leaving through totop (a ShowInTaskbar change) recreates the window and
+            // raises Load again; the values are computed and read at the first load only.
+            if( this.click_flag == true )
+            {
+                return;
+            }
             this.flare_val = Program.mainCtrl.calcEnvParam( out this.offset_pt_val, out this.offset_dl_val, out this.offset_bl_val, out this.offset_cl_val );
             if( this.flare_val == 0 )
             {
