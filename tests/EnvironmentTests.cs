@@ -88,5 +88,15 @@ namespace Tests
             Assert.Equal("0002", Encoding.ASCII.GetString(_ctrl.envOriginParam.pictureTone));
             Assert.Equal("FFF9", Encoding.ASCII.GetString(_ctrl.envOriginParam.brightLevel));
         }
+
+        // without a sensor the reading fails: envStep keeps the old value and shows its retry message
+        [Fact]
+        public void AFailedReadingIsRefusedAndKeepsTheStoredValue()
+        {
+            _ctrl.envMeasureType = true;
+            _ctrl.env_dark = 3.5;
+            Assert.False((bool)Call(new envStep(), "getParameter"));
+            Assert.Equal(3.5, _ctrl.env_dark);
+        }
     }
 }
