@@ -140,7 +140,6 @@ namespace AppCtrl
                 next = new SetItem();
             next.ShowInTaskbar = true;
             next.Visible = true;
-            this.ShowInTaskbar = false;
             this.Visible = false;
             this.Close();
         }
@@ -153,7 +152,6 @@ namespace AppCtrl
             Program.mainCtrl.focusForm = (int)TargetForm.Main;
             Program.topMenu.Visible = true;
             Program.topMenu.ShowInTaskbar = true;
-            this.ShowInTaskbar = false;
             this.Visible = false;
             this.Close();
         }

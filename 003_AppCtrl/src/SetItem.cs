@@ -347,7 +347,6 @@ namespace AppCtrl
             Program.mainCtrl.focusForm = (int)TargetForm.Main;
             Program.topMenu.Visible = true;
             Program.topMenu.ShowInTaskbar = true;
-            this.ShowInTaskbar = false;
             this.Visible=false;
             this.Close();
         }
@@ -388,7 +387,6 @@ namespace AppCtrl
             SelectItem sel = new SelectItem();
             sel.ShowInTaskbar = true;
             sel.Visible = true;
-            this.ShowInTaskbar = false;
             this.Visible = false;
             this.Close();
 
@@ -434,7 +432,6 @@ namespace AppCtrl
             setTarget st = new setTarget();
             st.ShowInTaskbar = true;
             st.Visible = true;
-            this.ShowInTaskbar = false;
             this.Visible = false;
             this.Close();
         }

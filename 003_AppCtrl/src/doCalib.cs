@@ -806,10 +806,9 @@ namespace AppCtrl
             //次画面へ
             resultCalib fCalib = new resultCalib();
 
-            fCalib.Visible = true;
             fCalib.ShowInTaskbar = true;
+            fCalib.Visible = true;
 
-            this.ShowInTaskbar = false;
             this.Visible = false;
 
             Close();
@@ -2993,7 +2992,6 @@ namespace AppCtrl
                 Program.topMenu.Visible = true;
                 Program.topMenu.ShowInTaskbar = true;
 
-                this.ShowInTaskbar = false;
                 this.Visible = false;
 
                 Close();
@@ -3143,7 +3141,6 @@ namespace AppCtrl
             Program.topMenu.Visible = true;
             Program.topMenu.ShowInTaskbar = true;
 
-            this.ShowInTaskbar = false;
             this.Visible = false;
 
             Close();
@@ -3267,7 +3264,6 @@ namespace AppCtrl
                 Program.topMenu.Visible = true;
                 Program.topMenu.ShowInTaskbar = true;
 
-                this.ShowInTaskbar = false;
                 this.Visible = false;
 
                 Close();

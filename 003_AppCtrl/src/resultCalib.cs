@@ -305,7 +305,6 @@ namespace AppCtrl
             // a visible window.
             Program.topMenu.Visible = true;
             Program.topMenu.ShowInTaskbar = true;
-            ShowInTaskbar = false;
             this.Visible = false;
 
             this.Close();
@@ -722,7 +721,6 @@ namespace AppCtrl
 
                 Program.topMenu.Visible = true;
                 Program.topMenu.ShowInTaskbar = true;
-                ShowInTaskbar = false;
                 this.Visible = false;
                 Close();
             }
@@ -1792,7 +1790,6 @@ namespace AppCtrl
 
                 Program.topMenu.Visible = true;
                 Program.topMenu.ShowInTaskbar = true;
-                ShowInTaskbar = false;
                 this.Visible = false;
                 Close();
             }

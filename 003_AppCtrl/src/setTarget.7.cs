@@ -23,9 +23,8 @@ namespace AppCtrl
 			// The next form is created and shown before this one closes, so there is always a
 			// visible window during the switch.
 			doCalib calibForm = new doCalib();
-			calibForm.Visible = true;
 			calibForm.ShowInTaskbar = true;
-			this.ShowInTaskbar = false;
+			calibForm.Visible = true;
 			this.Visible = false;
 			this.Close();
 		}
@@ -56,9 +55,8 @@ namespace AppCtrl
 			click_flag = true;
 
 			SetItem setItemForm = new SetItem();
-			setItemForm.Visible = true;
 			setItemForm.ShowInTaskbar = true;
-			this.ShowInTaskbar = false;
+			setItemForm.Visible = true;
 			this.Visible = false;
 			this.Close();
 		}
