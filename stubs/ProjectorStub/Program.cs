@@ -6,7 +6,7 @@
 //
 // It listens on 127.0.0.1:PORT, accepts every command with return code 0, keeps what is set
 // (by command and parameters/address: values, tables and memory banks sent as data blocks) and
-// answers queries from that store ("0", "00" for picture adjust PM but its one-character DI, or zeros of the asked length, for what was never set).
+// answers queries from that store ("0", or "00" for the two-character items as Unset says, or zeros of the asked length, for what was never set).
 // The model (Z0A, 4-character code; NX9 = B2A1, NX7 = B2A2, NX5 = B2A3, other codes read as an
 // unknown model), the input signal (Z05, two hex digits, e.g. 0A = 1080p 24Hz, 1C = 3D 24Hz,
 // 33 = 3D 60Hz, 50 = 4K 24Hz, 52 = 4K 30Hz; default 06 = 1080i 60Hz) and whether an input is
@@ -143,7 +143,7 @@ namespace ProjectorStub
                         lock (store)
                         {
                             if (!store.TryGetValue(cmd + "|" + Text(p1) + "|" + p2, out data))
-                                data = length > 0 ? new byte[length] : Encoding.ASCII.GetBytes(cmd == "PM" && Text(p1) != "DI" ? "00" : "0");
+                                data = length > 0 ? new byte[length] : Encoding.ASCII.GetBytes(Unset(cmd, Text(p1)));
                         }
                         if (length > 0 && data.Length != length) Array.Resize(ref data, length);
                         Answer(s, 'R', data);
@@ -253,6 +253,16 @@ namespace ProjectorStub
         private static byte[] Field(NetworkStream s)
         {
             return Read(s, ToInt(Read(s, 4), 0));
+        }
+
+        /// <summary>
+        /// The answer to a read of what was never set: two characters for the picture-adjust
+        /// items (PM) but the one-character dynamic iris (DI) and lamp power (LP), and for the
+        /// cine filter (Z50); one character for the rest.
+        /// </summary>
+        private static string Unset(string cmd, string item)
+        {
+            return (cmd == "PM" && item != "DI" && item != "LP") || cmd == "Z50" ? "00" : "0";
         }
 
         private static string Text(byte[] b)
