@@ -221,9 +221,9 @@ namespace AppCtrl
 
                         }
 
-                        // NULL means the write was accepted. Setting i to TRIALNUM ends the
+                        // SUCCESS means the write was accepted. Setting i to TRIALNUM ends the
                         // attempt loop after this pass of checks.
-                        if (error_code == ErrorCode.NULL)
+                        if (error_code == ErrorCode.SUCCESS)
                         {
                             i = TRIALNUM;
                             process_type = ProcessType.DO;
@@ -414,7 +414,7 @@ namespace AppCtrl
 
                             // GET_ERRORCODE and TIMEOUT during read-back fall through to another
                             // attempt. They never end the method here.
-                            if (error_code == ErrorCode.NULL)
+                            if (error_code == ErrorCode.SUCCESS)
                             {
                                 k = TRIALNUM;
                                 process_type = ProcessType.DO;
@@ -769,7 +769,7 @@ namespace AppCtrl
                     }
 
                     // Setting i to TRIALNUM ends the attempt loop once the write is accepted.
-                    if (error_code == ErrorCode.NULL)
+                    if (error_code == ErrorCode.SUCCESS)
                     {
                         i = TRIALNUM;
                         process_type = ProcessType.DO;
@@ -947,7 +947,7 @@ namespace AppCtrl
 
                         // GET_ERRORCODE and TIMEOUT during read-back simply retry, up to TRIALNUM
                         // times.
-                        if (error_code == ErrorCode.NULL)
+                        if (error_code == ErrorCode.SUCCESS)
                         {
                             k = TRIALNUM;
                             process_type = ProcessType.DO;
