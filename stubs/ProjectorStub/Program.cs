@@ -10,7 +10,8 @@
 // The model (Z0A, 4-character code; NX9 = B2A1, NX7 = B2A2, NX5 = B2A3, other codes read as an
 // unknown model), the input signal (Z05, two hex digits, e.g. 0A = 1080p 24Hz, 1C = 3D 24Hz,
 // 33 = 3D 60Hz, 50 = 4K 24Hz, 52 = 4K 30Hz; default 06 = 1080i 60Hz) and whether an input is
-// enabled (SC, "1", or "0" with --no-signal) are put in the store at start.
+// enabled (SC, "1", or "0" with --no-signal) are put in the store at start; NX5 starts in
+// picture mode Natural (PM PM "03"), as it has no Film.
 // The colour shown (adjust pattern ZE0 on/off with levels ZE1 "RRGGBB", or three 3-digit 12-bit
 // levels; SAX pattern ZLS on/off with levels UAD "RRRGGGBBB"; internal test pattern UED/UEF,
 // shown as full white) is written as "r g b", fractions of
@@ -46,6 +47,8 @@ namespace ProjectorStub
             Put("Z0A||", model);
             Put("Z05||", input);
             Put("SC||", signal ? "1" : "0");
+            // NX5 has no Film picture mode ("00", the unset answer), so it starts in Natural.
+            if (model == "B2A3") Put("PM|PM|", "03");
             patternFile = Environment.GetEnvironmentVariable("PROJECTOR_STUB_PATTERN") ?? "/tmp/projector-stub-pattern.txt";
             Show();
         }
