@@ -52,6 +52,20 @@ namespace Tests
         }
 
         [Fact]
+        public void MatrixReachesTheProjectorAndLogStepsKeepTheirTime()
+        {
+            _ctrl.initNetwork(Network_Library.CmdProc.CommandMode.NORMAL);
+            _ctrl.getModelType();
+            _ctrl.dataM0 = new ushort[] { 0x1111, 0x2222, 0x3333 };
+            _ctrl.writeMatrixToSAX(0, false);
+            Assert.Equal(AppControl.ProcessType.DO, _ctrl.process_type);
+            Assert.Equal("3333", _stub.Stored("C01", "0036"));
+
+            _ctrl.setToCompatible();
+            Assert.Equal(2.0, _ctrl.logCalib(0));
+        }
+
+        [Fact]
         public void GammaStepsShowThePatternAndTheSensorReadsMoreLightAtAHigherStep()
         {
             _ctrl.gammaCalibType = 1;

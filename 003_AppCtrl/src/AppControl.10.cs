@@ -623,7 +623,7 @@ namespace AppCtrl
                 case 0:
                     setSaxPatternLevel(4095, 0, 0);
                     logTime = 2.0;
-                    if (process_type != AppControl.ProcessType.TOP)
+                    if (process_type != AppControl.ProcessType.DO)
                     {
                         return 0;
                     }
@@ -631,7 +631,7 @@ namespace AppCtrl
                 case 1:
                     setSaxPatternLevel(0, 4095, 0);
                     logTime = 2.0;
-                    if (process_type != AppControl.ProcessType.TOP)
+                    if (process_type != AppControl.ProcessType.DO)
                     {
                         return 0;
                     }
@@ -639,7 +639,7 @@ namespace AppCtrl
                 case 2:
                     setSaxPatternLevel(0, 0, 4095);
                     logTime = 2.0;
-                    if (process_type != AppControl.ProcessType.TOP)
+                    if (process_type != AppControl.ProcessType.DO)
                     {
                         return 0;
                     }
@@ -647,7 +647,7 @@ namespace AppCtrl
                 case 3:
                     setSaxPatternLevel(0, 4095, 4095);
                     logTime = 2.0;
-                    if (process_type != AppControl.ProcessType.TOP)
+                    if (process_type != AppControl.ProcessType.DO)
                     {
                         return 0;
                     }
@@ -655,7 +655,7 @@ namespace AppCtrl
                 case 4:
                     setSaxPatternLevel(4095, 0, 4095);
                     logTime = 2.0;
-                    if (process_type != AppControl.ProcessType.TOP)
+                    if (process_type != AppControl.ProcessType.DO)
                     {
                         return 0;
                     }
@@ -663,7 +663,7 @@ namespace AppCtrl
                 case 5:
                     setSaxPatternLevel(4095, 4095, 0);
                     logTime = 2.0;
-                    if (process_type != AppControl.ProcessType.TOP)
+                    if (process_type != AppControl.ProcessType.DO)
                     {
                         return 0;
                     }
@@ -672,7 +672,7 @@ namespace AppCtrl
                     setSaxPatternLevel(0, 0, 0);
                     // The darker grey steps are given a longer wait than the brighter ones.
                     logTime = 4.0;
-                    if (process_type != AppControl.ProcessType.TOP)
+                    if (process_type != AppControl.ProcessType.DO)
                     {
                         return 0;
                     }
@@ -680,7 +680,7 @@ namespace AppCtrl
                 case 7:
                     setSaxPatternLevel(512, 512, 512);
                     logTime = 4.0;
-                    if (process_type != AppControl.ProcessType.TOP)
+                    if (process_type != AppControl.ProcessType.DO)
                     {
                         return 0;
                     }
@@ -688,7 +688,7 @@ namespace AppCtrl
                 case 8:
                     setSaxPatternLevel(1024, 1024, 1024);
                     logTime = 3.0;
-                    if (process_type != AppControl.ProcessType.TOP)
+                    if (process_type != AppControl.ProcessType.DO)
                     {
                         return 0;
                     }
@@ -696,7 +696,7 @@ namespace AppCtrl
                 case 9:
                     setSaxPatternLevel(1536, 1536, 1536);
                     logTime = 3.0;
-                    if (process_type != AppControl.ProcessType.TOP)
+                    if (process_type != AppControl.ProcessType.DO)
                     {
                         return 0;
                     }
@@ -704,7 +704,7 @@ namespace AppCtrl
                 case 10:
                     setSaxPatternLevel(2048, 2048, 2048);
                     logTime = 2.0;
-                    if (process_type != AppControl.ProcessType.TOP)
+                    if (process_type != AppControl.ProcessType.DO)
                     {
                         return 0;
                     }
@@ -712,7 +712,7 @@ namespace AppCtrl
                 case 11:
                     setSaxPatternLevel(2560, 2560, 2560);
                     logTime = 2.0;
-                    if (process_type != AppControl.ProcessType.TOP)
+                    if (process_type != AppControl.ProcessType.DO)
                     {
                         return 0;
                     }
@@ -720,7 +720,7 @@ namespace AppCtrl
                 case 12:
                     setSaxPatternLevel(3072, 3072, 3072);
                     logTime = 2.0;
-                    if (process_type != AppControl.ProcessType.TOP)
+                    if (process_type != AppControl.ProcessType.DO)
                     {
                         return 0;
                     }
@@ -728,7 +728,7 @@ namespace AppCtrl
                 case 13:
                     setSaxPatternLevel(3584, 3584, 3584);
                     logTime = 2.0;
-                    if (process_type != AppControl.ProcessType.TOP)
+                    if (process_type != AppControl.ProcessType.DO)
                     {
                         return 0;
                     }
@@ -736,7 +736,7 @@ namespace AppCtrl
                 case 14:
                     setSaxPatternLevel(4095, 4095, 4095);
                     logTime = 2.0;
-                    if (process_type != AppControl.ProcessType.TOP)
+                    if (process_type != AppControl.ProcessType.DO)
                     {
                         return 0;
                     }
@@ -769,7 +769,7 @@ namespace AppCtrl
             int cnt, j, k;
 
             setToCompatible();
-            if (process_type != AppControl.ProcessType.TOP)
+            if (process_type != AppControl.ProcessType.DO)
             {
                 return;
             }
@@ -963,7 +963,7 @@ namespace AppCtrl
             // The projector is switched back from compatible mode only when every register
             // succeeded. Any failure returns earlier.
             setToCEDIA();
-            if (process_type != AppControl.ProcessType.TOP)
+            if (process_type != AppControl.ProcessType.DO)
             {
                 return;
             }
@@ -980,7 +980,7 @@ namespace AppCtrl
             int cnt, j, k;
 
             setToCompatible();
-            if (process_type != AppControl.ProcessType.TOP)
+            if (process_type != AppControl.ProcessType.DO)
             {
                 return;
             }
@@ -1161,7 +1161,7 @@ namespace AppCtrl
                 }
             }
             setToCEDIA();
-            if (process_type != AppControl.ProcessType.TOP)
+            if (process_type != AppControl.ProcessType.DO)
             {
                 return;
             }
@@ -1191,7 +1191,7 @@ namespace AppCtrl
             bool bRes;
 
             setToCompatible();
-            if (process_type != AppControl.ProcessType.TOP)
+            if (process_type != AppControl.ProcessType.DO)
             {
                 return;
             }
@@ -1382,7 +1382,7 @@ namespace AppCtrl
                 }
             }
             setToCEDIA();
-            if (process_type != AppControl.ProcessType.TOP)
+            if (process_type != AppControl.ProcessType.DO)
             {
                 return;
             }

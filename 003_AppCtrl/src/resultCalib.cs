@@ -926,7 +926,7 @@ namespace AppCtrl
             str += ".clog";
 
             strData = Program.mainCtrl.backup_path;
-            strData += "\\";
+            strData += System.IO.Path.DirectorySeparatorChar;
             strData += Program.mainCtrl.serial_number[Program.mainCtrl.current_num];
             strData += "_";
             strData += Program.mainCtrl.osdName.pictureMode;
@@ -961,7 +961,7 @@ namespace AppCtrl
             String strData;
 
             strData = Program.mainCtrl.backup_path;
-            strData += "\\";
+            strData += System.IO.Path.DirectorySeparatorChar;
             strData += Program.mainCtrl.serial_number[Program.mainCtrl.current_num];
             strData += "_";
             strData += "Init";

@@ -234,6 +234,13 @@ namespace ProjectorStub
             File.WriteAllText(patternFile, line + "\n");
         }
 
+        /// <summary>What is kept under a command and its parameter, as text; null if never set.</summary>
+        public string Stored(string cmd, string p1)
+        {
+            byte[] data;
+            lock (store) return store.TryGetValue(cmd + "|" + p1 + "|", out data) ? Text(data) : null;
+        }
+
         private void Put(string key, string value)
         {
             lock (store) store[key] = Encoding.ASCII.GetBytes(value);
