@@ -1,6 +1,8 @@
 using System;
 using System.IO;
+using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 using AppCtrl;
 using Network_Library;
 using ProjectorStub;
@@ -106,6 +108,26 @@ namespace Tests
             Assert.True(_ctrl.openGammaData(path));
             Assert.Equal(curve, _ctrl.jgd_param.red);
             Assert.Equal(g, _ctrl.jgd_param.green);
+        }
+
+        [Fact]
+        public void LeavingGammaEditingGivesBackTheHdr10Mode()
+        {
+            _ctrl.setHDR10PictureMode(3);
+            Type program = typeof(AppControl).Assembly.GetType("AppCtrl.Program");
+            var top = new TopMenu();
+            program.GetField("topMenu").SetValue(null, top);
+            var form = new createGamma();
+            form.ShowInTaskbar = true;
+            form.Visible = true;
+            Application.DoEvents();
+            Assert.Equal("0", _stub.Stored("IS", "HD"));
+
+            typeof(createGamma).GetMethod("totop_MouseUp", BindingFlags.Instance | BindingFlags.NonPublic)
+                .Invoke(form, new object[] { null, null });
+            Application.DoEvents();
+            Assert.Equal("3", _stub.Stored("IS", "HD"));
+            top.Dispose();
         }
 
         [Fact]

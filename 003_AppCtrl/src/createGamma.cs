@@ -1004,7 +1004,6 @@ namespace AppCtrl
                 Program.topMenu.Visible = true;
                 Program.topMenu.ShowInTaskbar = true;
 
-                this.ShowInTaskbar = false;
                 this.Visible = false;
                 this.Close();
             }
@@ -1335,7 +1334,6 @@ namespace AppCtrl
             Program.topMenu.Visible = true;
             Program.topMenu.ShowInTaskbar = true;
             
-            this.ShowInTaskbar = false;
             this.Visible = false;
             this.Close();
         }
