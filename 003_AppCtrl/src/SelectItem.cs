@@ -112,7 +112,7 @@ namespace AppCtrl
 
         /// <summary>
         /// Connects the chosen sensor (a different one already open is closed first) and opens
-        /// the next step; a failed connection stays here with the connect error.
+        /// the next step; a failed connection shows the connect error and returns to the top menu.
         /// </summary>
         private void Next_MouseUp(object sender, MouseEventArgs e)
         {
@@ -130,6 +130,7 @@ namespace AppCtrl
                 MessageBox.Show(this, Program.mainCtrl.rm.GetString("str_error_4"),
                     Program.mainCtrl.rm.GetString("str_title_message1"), MessageBoxButtons.OK);
                 click_flag = false;
+                Back_MouseUp(sender, e);
                 return;
             }
 
