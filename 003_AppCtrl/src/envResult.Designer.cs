@@ -1259,7 +1259,6 @@ namespace AppCtrl
                 Program.mainCtrl.focusForm = 0;
                 Program.topMenu.Visible = true;
                 Program.topMenu.ShowInTaskbar = true;
-                this.ShowInTaskbar = false;
                 this.Visible = false;
                 this.Close();
             }
@@ -1335,7 +1334,10 @@ namespace AppCtrl
             }
 
             this.getEnvParamThread = new System.Threading.Thread( this.doGetEnvParam );
-            this.getEnvParamThread.Start();
+            // Under Mono Load is raised while the window is still being created, before Invoke
+            // knows the form's thread, so the worker's Invoke calls would run on the worker itself;
+            // it starts once the window is made.
+            this.BeginInvoke( new MethodInvoker( this.getEnvParamThread.Start ) );
         }
 
         private void envResult_FormClosing( object sender, FormClosingEventArgs e )
@@ -1428,7 +1430,6 @@ namespace AppCtrl
             Program.mainCtrl.focusForm = 0;
             Program.topMenu.Visible = true;
             Program.topMenu.ShowInTaskbar = true;
-            this.ShowInTaskbar = false;
             this.Visible = false;
             this.Close();
         }

@@ -111,8 +111,10 @@ namespace AppCtrl
             //Immediately start initialize OSD Thread
             this.initOSDThread = new Thread(initOSD);
             // The job runs off the UI thread, so Load returns at once; the thread is kept in a
-            // field so FormClosing can stop it.
-            this.initOSDThread.Start();
+            // field so FormClosing can stop it. Under Mono Load is raised while the window is still
+            // being created, before Invoke knows the form's thread, so the worker's Invoke calls
+            // would run on the worker itself; it starts once the window is made.
+            this.BeginInvoke(new MethodInvoker(this.initOSDThread.Start));
 
 		}
 
