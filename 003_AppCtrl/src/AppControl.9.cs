@@ -1159,34 +1159,10 @@ namespace AppCtrl
                 return;
 
             Program.mainCtrl.sendN_Comp();
-            rcv_status = -1;
-
-            for (int i = 0; i < TRIALNUM; i++)
-            {
-                timeout_timer.Start();
-                Thread.Sleep(WAIT_TIME_CMP);
-                if (setZLS(param, on))
-                {
-                    do
-                    {
-                        Thread.Sleep(10);
-                    } while (rcv_flag);
-
-                    if (timeout_timer.Enabled == true)
-                        timeout_timer.Stop();
-                    error_code = patternReplyCode();
-                    if (error_code == ErrorCode.SUCCESS)
-                        onSAXPattern = on;
-                }
-                else
-                {
-                    if (timeout_timer.Enabled == true)
-                        timeout_timer.Stop();
-                    error_code = ErrorCode.NOT_SETCOMMAND;
-                }
-                if (!patternRetry(ref i))
-                    return;
-            }
+            if (!sendPatternCommand(() => setZLS(param, on)))
+                return;
+            if (error_code == ErrorCode.SUCCESS)
+                onSAXPattern = on;
             setToCEDIA();
         }
 
@@ -1197,12 +1173,22 @@ namespace AppCtrl
         /// </summary>
         public void setSaxPatternLevel(ushort red, ushort green, ushort blue)
         {
+            sendPatternCommand(() => setUAD(red, green, blue));
+        }
+
+        /// <summary>
+        /// The send-and-wait loop of setAdjustPattern for one pattern command: up to TRIALNUM
+        /// attempts, each reply mapped by patternReplyCode and handled by patternRetry. Returns
+        /// false when the caller must return at once with process_type set.
+        /// </summary>
+        private bool sendPatternCommand(Func<bool> send)
+        {
             rcv_status = -1;
             for (int i = 0; i < TRIALNUM; i++)
             {
                 timeout_timer.Start();
                 Thread.Sleep(WAIT_TIME_CMP);
-                if (setUAD(red, green, blue))
+                if (send())
                 {
                     do
                     {
@@ -1220,8 +1206,9 @@ namespace AppCtrl
                     error_code = ErrorCode.NOT_SETCOMMAND;
                 }
                 if (!patternRetry(ref i))
-                    return;
+                    return false;
             }
+            return true;
         }
 
         /// <summary>
