@@ -275,10 +275,10 @@ namespace Icon_Library
                 }
 
                 // (int)step truncates the step: 59/7 ≈ 8.43 gives 8, 59/16 ≈ 3.69 gives 3, 59/7.5
-                // ≈ 7.87 gives 7, and 59/50 = 1.18 gives 1. The value changes only when the drag
-                // delta is an exact multiple of that. For example, a delta of 16 on DarkLevel
-                // gives base + 2.
-                if (dif % (int)step == 0)
+                // ≈ 7.87 gives 7, and 59/50 = 1.18 gives 1. The value follows the drag delta
+                // divided by that, rounded toward zero. For example, a delta of 16 or 19 on
+                // DarkLevel gives base + 2.
+                if ((int)step != 0)
                 {
                     // Integer division of the delta, so it is measured from the press position,
                     // not accumulated between moves.
