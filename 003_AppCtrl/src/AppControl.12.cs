@@ -477,6 +477,12 @@ namespace AppCtrl
                             return;
                         }
                     }
+                    // A bank that no attempt read ends the method with TOP.
+                    if (error_code != ErrorCode.SUCCESS)
+                    {
+                        process_type = ProcessType.TOP;
+                        return;
+                    }
                 }
             }
 
@@ -928,6 +934,12 @@ namespace AppCtrl
                             return;
                         }
                     }
+                    // A bank that no attempt read ends the method with TOP.
+                    if (error_code != ErrorCode.SUCCESS)
+                    {
+                        process_type = ProcessType.TOP;
+                        return;
+                    }
                 }
             }
 
@@ -1031,6 +1043,7 @@ namespace AppCtrl
                                 timeout_timer.Start();
                                 System.Threading.Thread.Sleep(WAIT_TIME_CMP);
                                 // The length passed is fixed at 256 and matches data_array.
+                                rcv_status = -1;
                                 setData(data_array, 256);
 
                                 do
@@ -1044,9 +1057,9 @@ namespace AppCtrl
 
                                 switch (rcv_status)
                                 {
-                                    // Status 2 after setData leaves error_code as it was, so the
-                                    // result of the setSE1 stage decides what happens next.
+                                    // Status 2 after setData means no reply arrived in time.
                                     case 2:     // nothing data to receive
+                                        error_code = ErrorCode.TIMEOUT;
                                         break;
                                     case 0:		// nothing data
                                         error_code = ErrorCode.NULL;
@@ -1180,6 +1193,13 @@ namespace AppCtrl
                     process_type = ProcessType.CLOSE;
                     return;
                 }
+            }
+
+            // A write that no attempt completed ends the method with TOP.
+            if (error_code != ErrorCode.SUCCESS)
+            {
+                process_type = ProcessType.TOP;
+                return;
             }
 
             // SET CIA-96-PRO-MODE
