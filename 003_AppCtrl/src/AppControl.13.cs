@@ -567,6 +567,7 @@ namespace AppCtrl
                                 // stopped after the command reply.
                                 timeout_timer.Start(); // Set wait time-out.
                                 System.Threading.Thread.Sleep(WAIT_TIME_CMP);
+                                rcv_status = -1;
                                 setData(data_m2, data_size);
                                 do
                                 {
@@ -581,9 +582,10 @@ namespace AppCtrl
                                 // write.
                                 switch (rcv_status)
                                 {
-                                    // A data-step timeout sets no new error_code, so the code
-                                    // already held in error_code decides what happens next.
+                                    // A data-step timeout is reported as TIMEOUT and handled
+                                    // like a command-step timeout.
                                     case 2:
+                                        error_code = ErrorCode.TIMEOUT;
                                         break;
                                     case 0: // Normal end
                                         error_code = ErrorCode.NULL;
@@ -714,6 +716,11 @@ namespace AppCtrl
                     process_type = ProcessType.CLOSE;
                     return;
                 }
+            }
+            // A write that no attempt completed ends the method with TOP.
+            if (error_code != ErrorCode.SUCCESS)
+            {
+                process_type = ProcessType.TOP;
             }
         }
 
@@ -871,6 +878,7 @@ namespace AppCtrl
                                 // end by timeout.
                                 timeout_timer.Start(); // Set wait time-out.
                                 System.Threading.Thread.Sleep(WAIT_TIME_CMP);
+                                rcv_status = -1;
                                 setData(data_m2, data_size);
                                 do
                                 {
@@ -882,9 +890,10 @@ namespace AppCtrl
                                 }
                                 switch (rcv_status)
                                 {
-                                    // A timeout here leaves error_code as it already was, so that
-                                    // value drives the handling below.
+                                    // A timeout here sets error_code to TIMEOUT, which drives the
+                                    // handling below.
                                     case 2:
+                                        error_code = ErrorCode.TIMEOUT;
                                         break;
                                     case 0: // Normal end
                                         error_code = ErrorCode.NULL;
@@ -1010,6 +1019,11 @@ namespace AppCtrl
                     process_type = ProcessType.CLOSE;
                     return;
                 }
+            }
+            // A write that no attempt completed ends the method with TOP.
+            if (error_code != ErrorCode.SUCCESS)
+            {
+                process_type = ProcessType.TOP;
             }
         }
     }
