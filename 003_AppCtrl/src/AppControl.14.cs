@@ -152,6 +152,7 @@ namespace AppCtrl
                                     Thread.Sleep(WAIT_TIME_CMP);
                                     // The 256 data bytes are sent only after the address command
                                     // was accepted. The two commands must stay in this order.
+                                    rcv_status = -1;
                                     setData(data, length);
                                     do
                                     {
@@ -284,11 +285,18 @@ namespace AppCtrl
                     }
                 }
 
+                if (error_code != ErrorCode.SUCCESS)
+                {
+                    process_type = ProcessType.TOP;
+                    return false;
+                }
+
                 // Read-back of the same address. Here status 0 means data arrived, while status 1
                 // is a device error code, the reverse of the write path.
                 if (check == true)
                 {
                     rcv_status = -1;
+                    check_okng = false;
 
                     for (int j = 0; j < TRIALNUM; j++)
                     {
@@ -551,6 +559,7 @@ namespace AppCtrl
                                 {
                                     timeout_timer.Start();
                                     Thread.Sleep(WAIT_TIME_CMP);
+                                    rcv_status = -1;
                                     setData(data, length);
                                     do
                                     {
@@ -674,11 +683,18 @@ namespace AppCtrl
                     }
                 }
 
+                if (error_code != ErrorCode.SUCCESS)
+                {
+                    process_type = ProcessType.TOP;
+                    return false;
+                }
+
                 // Read-back uses the same address, so the comparison is against exactly the bytes
                 // just sent.
                 if (check == true)
                 {
                     rcv_status = -1;
+                    check_okng = false;
 
                     for (int j = 0; j < TRIALNUM; j++)
                     {
