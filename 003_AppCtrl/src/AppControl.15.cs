@@ -26,11 +26,13 @@ namespace AppCtrl
             // base plus offset.
             setP1BankNo(out w_val, out output_remocon, out output_matrix);
 
-            // If any base equals 0x3150, nothing is sent and only error_code is set. The method
-            // then returns ok_flag, which is still at its initial value.
+            // If any base equals 0x3150, nothing is sent, error_code is set and process_type is TOP.
+            // The method then returns false.
             if ((w_val == 0x3150) | (output_remocon == 0x3150) | (output_matrix == 0x3150))
             {
                 error_code = ErrorCode.NOT_SETCOMMAND;
+                ok_flag = false;
+                process_type = ProcessType.TOP;
             }
             else
             {
@@ -145,6 +147,7 @@ namespace AppCtrl
 
                                         Thread.Sleep(WAIT_TIME_CMP);
 
+                                        rcv_status = -1;
                                         setData(serialByte, 256);
 
                                         do
@@ -317,6 +320,12 @@ namespace AppCtrl
 
                     }   
                     
+                    // A write that no attempt completed ends the method with TOP.
+                    if (error_code != ErrorCode.SUCCESS)
+                    {
+                        process_type = ProcessType.TOP;
+                        return false;
+                    }
                     // FLASHROM内容確認
                     if (check)
                     {
@@ -692,6 +701,7 @@ namespace AppCtrl
 
                                     Thread.Sleep(WAIT_TIME_CMP);
 
+                                    rcv_status = -1;
                                     setData(serialByte, 256);
 
                                     do
@@ -858,6 +868,12 @@ namespace AppCtrl
 
                 }
 
+                // A write that no attempt completed ends the method with TOP.
+                if (error_code != ErrorCode.SUCCESS)
+                {
+                    process_type = ProcessType.TOP;
+                    return false;
+                }
                 // FLASHROM内容確認
                 if (check)
                 {
