@@ -231,6 +231,7 @@ namespace AppCtrl
 
                                     // The full 256-byte block goes out in one call. Its length
                                     // must match the read-back comparison below.
+                                    rcv_status = -1;
                                     setData(data, 256);
 
                                     do Thread.Sleep(10); while (rcv_flag);
@@ -407,6 +408,12 @@ namespace AppCtrl
                         return false;
                     }
                 }
+                // A write that no attempt completed ends the method with TOP.
+                if (error_code != ErrorCode.SUCCESS)
+                {
+                    process_type = ProcessType.TOP;
+                    return false;
+                }
 
 
 
@@ -415,6 +422,7 @@ namespace AppCtrl
 
                     // Preset again so the read-back does not see the status left by the write.
                     rcv_status = (int)STATUS.ERROR_SETDATA;
+                    verification_result = false;
 
                     // Read
                     for (m = 0; m < TRIALNUM; m++)
@@ -452,8 +460,8 @@ namespace AppCtrl
                                     }
 
                                     // The comparison runs only on a full 256-byte reply. A reply
-                                    // of any other length leaves verification_result unchanged, so
-                                    // it still counts as verified.
+                                    // of any other length counts as not verified.
+                                    verification_result = (rcvLength == 256);
                                     if (rcvLength == 256)
                                     {
                                         for (i = 0; i < 256; i++)
@@ -770,6 +778,12 @@ namespace AppCtrl
                     return false;
                 }
 	        }
+            // A block that no attempt read ends the method with TOP.
+            if (error_code != ErrorCode.SUCCESS)
+            {
+                process_type = ProcessType.TOP;
+                return false;
+            }
 
         	
 
@@ -853,6 +867,7 @@ namespace AppCtrl
 
                                     Thread.Sleep(WAIT_TIME_CMP);
 
+                                    rcv_status = -1;
                                     setData(data, 256);
 
                                     do Thread.Sleep(10); while (rcv_flag);
@@ -1017,6 +1032,12 @@ namespace AppCtrl
                         process_type = ProcessType.CLOSE;
                         return false;
                     }
+                }
+                // A write that no attempt completed ends the method with TOP.
+                if (error_code != ErrorCode.SUCCESS)
+                {
+                    process_type = ProcessType.TOP;
+                    return false;
                 }
             }
             
@@ -1214,6 +1235,7 @@ namespace AppCtrl
 
                                     Thread.Sleep(WAIT_TIME_CMP);
 
+                                    rcv_status = -1;
                                     setData(data, 256);
 
                                     do Thread.Sleep(10); while (rcv_flag);
@@ -1382,6 +1404,12 @@ namespace AppCtrl
                         return false;
                     }
                 }
+                // A write that no attempt completed ends the method with TOP.
+                if (error_code != ErrorCode.SUCCESS)
+                {
+                    process_type = ProcessType.TOP;
+                    return false;
+                }
 
 
 
@@ -1389,6 +1417,7 @@ namespace AppCtrl
                 {
 
                     rcv_status = (int)STATUS.ERROR_SETDATA;
+                    verification_result = false;
 
                     // Read
                     for (m = 0; m < TRIALNUM; m++)
@@ -1422,8 +1451,9 @@ namespace AppCtrl
                                         rcv_data[i] = rcvData[i];
                                     }
 
-                                    // A reply that is not 256 bytes is not compared and counts as
-                                    // verified.
+                                    // The comparison runs only on a full 256-byte reply. A reply
+                                    // of any other length counts as not verified.
+                                    verification_result = (rcvLength == 256);
                                     if (rcvLength == 256)
                                     {
                                         for (i = 0; i < 256; i++)
