@@ -164,6 +164,7 @@ namespace AppCtrl
                                     Thread.Sleep(WAIT_TIME_CMP);//idle-running
                                     // The data is sent only after the address command has been
                                     // accepted.
+                                    rcv_status = -1;
                                     setData(data, 256);
 
                                     do
@@ -312,12 +313,19 @@ namespace AppCtrl
                     }
                 }
 
+                // A write that no attempt completed ends the method with TOP.
+                if (error_code != ErrorCode.SUCCESS)
+                {
+                    process_type = ProcessType.TOP;
+                    return false;
+                }
+
                 //Verify
                 if (check)
                 {
                     // re_check is reset on each pass, so only the latest read-back decides the
                     // result.
-                    re_check = true;
+                    re_check = false;
                     //GetError(1) , Get(2) + RcvData(256)
                     rcv_status = -1;
                     // Read-back of the same address. In this loop, GET_ERRORCODE and TIMEOUT are
@@ -350,6 +358,7 @@ namespace AppCtrl
                                         recieve_data[j] = rcvData[j];
 
                                     }
+                                    re_check = (rcvLength == 256);
                                     // The comparison runs only when exactly 256 bytes came back.
                                     if (rcvLength == 256)
                                     {
