@@ -490,6 +490,7 @@ namespace AppCtrl
                     case EnvCmdType.CL: param2 = envParam.PMCL; break; // Color temperature
                     case EnvCmdType.CC: param2 = envParam.PMCC; break; // Custom Color Temperature
                     case EnvCmdType.GR: param2 = envParam.PMGR; break; // Gamma R
+                    case EnvCmdType.GG: param2 = envParam.PMGG; break; // Gamma G
                     case EnvCmdType.GB: param2 = envParam.PMGB; break; // Gamma B
                     case EnvCmdType.OR: param2 = envParam.PMOR; break; // Offset R
                     case EnvCmdType.OG: param2 = envParam.PMOG; break; // Offset G
