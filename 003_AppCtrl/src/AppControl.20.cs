@@ -146,6 +146,11 @@ namespace AppCtrl
                     }
                 }
             }
+            if (dest == null)
+            {
+                this.process_type = ProcessType.CLOSE;
+                return;
+            }
             // pmla holds the lamp value as ASCII hex. For example, the text "1F4" gives 500
             // (0x1F4). Convert.ToInt32 throws on text that is not hex, and it also throws on empty
             // text.
@@ -196,6 +201,7 @@ namespace AppCtrl
                                 byte[] buffer4 = dest;
                                 // The length 0x180 must match receive_data_length in setSSLD_MK6,
                                 // and dest must hold at least that many bytes.
+                                rcv_status = -1;
                                 this.setData(buffer4, 0x180);
                                 do
                                 {
@@ -253,7 +259,8 @@ namespace AppCtrl
                     this.error_code = ErrorCode.NOT_SETCOMMAND;
                 }
                 // A success on the wire is not enough. checkSSLD must also confirm the stored
-                // value. If it does not, the loop tries again with no change to process_type.
+                // value. If it does not, the loop tries again with no change to process_type,
+                // unless checkSSLD lost the link for good (RE_BOOT).
                 if (this.error_code == ErrorCode.SUCCESS)
                 {
                     flag = this.checkSSLD(cmdType);
@@ -261,6 +268,10 @@ namespace AppCtrl
                     {
                         i10 = TRIALNUM;
                         this.process_type = ProcessType.DO;
+                    }
+                    else if (this.process_type == ProcessType.RE_BOOT)
+                    {
+                        return;
                     }
                 }
                 else if ((this.error_code != ErrorCode.GET_ERRORCODE) && (this.error_code != ErrorCode.TIMEOUT))
