@@ -447,6 +447,11 @@ namespace AppCtrl
                 }
             }
 
+            if (error_code != ErrorCode.SUCCESS)
+            {
+                return;
+            }
+
             // Clearing the status before the write means a value left over from the read is not
             // mistaken for the write's reply. If nothing updates it, -1 lands in the default
             // branch as NOT_RESPONSE.
@@ -791,6 +796,11 @@ namespace AppCtrl
                 }
             }
 
+            if (error_code != ErrorCode.SUCCESS)
+            {
+                return;
+            }
+
             // The status is reset so that the read phase's reply is not taken as the write's
             // acknowledgement.
             rcv_status = -1;
@@ -1124,6 +1134,11 @@ namespace AppCtrl
 
 
            
+
+            if (error_code != ErrorCode.SUCCESS)
+            {
+                return;
+            }
 
             if (Program.mainCtrl.PJ_Type == ProjectorType.ZEUS_Z1 ||
                 Program.mainCtrl.PJ_Type == ProjectorType.NX9 ||
