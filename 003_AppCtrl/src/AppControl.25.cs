@@ -298,10 +298,9 @@ namespace AppCtrl
                 {
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        // After a drop, a set reconnects in PC_GUI mode, while the getters
-                        // reconnect in CEDIA. The next setDC call checks for CEDIA mode, so if the
-                        // mode stays PC_GUI the retry reports NOT_SETCOMMAND.
-                        initNetwork(CmdProc.CommandMode.PC_GUI);
+                        // After a drop, a set reconnects in CEDIA mode, as the getters do, because
+                        // the next setDC call sends only in CEDIA mode.
+                        initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(AppControl.WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -317,8 +316,8 @@ namespace AppCtrl
                     Thread.Sleep(AppControl.WAIT_TIME);
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        // Reconnects in PC_GUI mode, as in the disconnect branch above.
-                        initNetwork(CmdProc.CommandMode.PC_GUI);
+                        // Reconnects in CEDIA mode, as in the disconnect branch above.
+                        initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(AppControl.WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -1056,9 +1055,9 @@ namespace AppCtrl
                 {
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        // The reconnect uses PC_GUI mode, as in setDynamicCtrlStatus, while
+                        // The reconnect uses CEDIA mode, as in setDynamicCtrlStatus, because
                         // setISHD sends only in CEDIA mode.
-                        initNetwork(CmdProc.CommandMode.PC_GUI);
+                        initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
@@ -1076,7 +1075,7 @@ namespace AppCtrl
                     Thread.Sleep(WAIT_TIME);
                     for (int j = 0; j < CONNECT_TRIALNUM; j++)
                     {
-                        initNetwork(CmdProc.CommandMode.PC_GUI);
+                        initNetwork(CmdProc.CommandMode.CEDIA);
                         Thread.Sleep(WAIT_TIME);
                         if (okNetWork) break;
                     }
