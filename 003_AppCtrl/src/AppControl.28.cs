@@ -108,7 +108,7 @@ namespace AppCtrl
                     // If it succeeds, the loop goes on to the next attempt.
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) { break; }
                     }
@@ -127,7 +127,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) { break; }
                     }
@@ -227,7 +227,7 @@ namespace AppCtrl
                 {
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) { break; }
                     }
@@ -243,7 +243,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) { break; }
                     }
@@ -342,7 +342,7 @@ namespace AppCtrl
                 {
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) { break; }
                     }
@@ -358,7 +358,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) { break; }
                     }
@@ -520,9 +520,8 @@ namespace AppCtrl
                 {
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        // Reconnects in COMPATIBLE mode here, while the other methods reconnect in
-                        // CEDIA.
-                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
+                        // Reconnects in CEDIA mode, because getDSBC only sends in CEDIA.
+                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) { break; }
                     }
@@ -538,7 +537,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
+                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) { break; }
                     }
@@ -790,7 +789,7 @@ namespace AppCtrl
                 {
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) { break; }
                     }
@@ -806,7 +805,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) { break; }
                     }
@@ -904,7 +903,7 @@ namespace AppCtrl
                 {
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) { break; }
                     }
@@ -920,7 +919,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) { break; }
                     }
@@ -945,6 +944,11 @@ namespace AppCtrl
                     process_type = ProcessType.CLOSE;
                     return false;
                 }
+            }
+            if (error_code != ErrorCode.SUCCESS)
+            {
+                process_type = ProcessType.TOP;
+                return false;
             }
             // Only byte 57 is changed. The other 255 bytes go back exactly as they were read.
             bank_data[index] = flag;
@@ -983,6 +987,7 @@ namespace AppCtrl
                                 // values from the setSE1 reply.
                                 timeout_timer.Start();
                                 System.Threading.Thread.Sleep(WAIT_TIME_CMP);
+                                rcv_status = -1;
                                 setData(bank_data, sector_size);
                                 do { System.Threading.Thread.Sleep(SN_NUM); } while (rcv_flag);
                                 if (timeout_timer.Enabled)
@@ -1072,7 +1077,7 @@ namespace AppCtrl
                 {
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) { break; }
                     }
@@ -1088,7 +1093,7 @@ namespace AppCtrl
                     System.Threading.Thread.Sleep(WAIT_TIME);
                     for (int k = 0; k < CONNECT_TRIALNUM; k++)
                     {
-                        initNetwork(Network_Library.CmdProc.CommandMode.CEDIA);
+                        initNetwork(Network_Library.CmdProc.CommandMode.COMPATIBLE);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork == true) { break; }
                     }
