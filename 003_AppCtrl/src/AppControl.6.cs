@@ -684,6 +684,10 @@ namespace AppCtrl
 						i = TRIALNUM; //Loop終了
 						process_type = ProcessType.DO;
 					}
+					else if (process_type == ProcessType.RE_BOOT)
+					{
+						return;
+					}
 				}
 				else if (error_code == ErrorCode.GET_ERRORCODE || error_code == ErrorCode.TIMEOUT)
 				{
@@ -864,6 +868,10 @@ namespace AppCtrl
 					{
 						i = TRIALNUM; //Loop終了
 						process_type = ProcessType.DO;
+					}
+					else if (process_type == ProcessType.RE_BOOT)
+					{
+						return;
 					}
 				}
 				else if (error_code == ErrorCode.GET_ERRORCODE || error_code == ErrorCode.TIMEOUT)
