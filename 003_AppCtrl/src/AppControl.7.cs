@@ -419,7 +419,7 @@ namespace AppCtrl
         private bool ArrayEquals(System.Array b1, System.Array b2)
         {
             // The lengths are checked first so the loop below never reads past the end of b2.
-            if (b1.Length != b2.Length)
+            if (b2 == null || b1.Length != b2.Length)
             {
                 return false;
             }
@@ -502,6 +502,7 @@ namespace AppCtrl
                                         mode1_2 = jpd_param.pmdg;
                                     else
                                         mode1_2 = jpd_param.pmdb;
+                                    rcv_status = -1;
                                     setData(mode1_2, 0x200);
 
                                     // This waits for the reply to the data itself, which is
