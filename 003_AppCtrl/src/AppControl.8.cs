@@ -124,7 +124,7 @@ namespace AppCtrl
                     }
                     break;
                 case EnvCmdType.OG:
-                    if (this.jpd_param.pmor != null)
+                    if (this.jpd_param.pmog != null)
                     {
                         // This follows the same X75-only dependency on onCTemp as OR.
                         if (Program.mainCtrl.PJ_Type == ProjectorType.X75)
@@ -141,7 +141,7 @@ namespace AppCtrl
                     }
                     break;
                 case EnvCmdType.OB:
-                    if (this.jpd_param.pmor != null)
+                    if (this.jpd_param.pmob != null)
                     {
                         // This follows the same X75-only dependency on onCTemp as OR.
                         if (Program.mainCtrl.PJ_Type == ProjectorType.X75)
