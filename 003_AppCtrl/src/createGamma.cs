@@ -832,6 +832,12 @@ namespace AppCtrl
             }
             catch (System.Exception ex)
             {
+                // The done handler still runs, so the controls come back, unless the form is
+                // being closed (abort) or already gone.
+                if (!(ex is ThreadAbortException) && !this.IsDisposed)
+                {
+                    try { this.Invoke(d); } catch (Exception) { }
+                }
             }
         }
 
@@ -949,6 +955,12 @@ namespace AppCtrl
             }
             catch (Exception ex)
             {
+                // The done handler still runs, so the controls come back, unless the form is
+                // being closed (abort) or already gone.
+                if (!(ex is ThreadAbortException) && !this.IsDisposed)
+                {
+                    try { this.Invoke(d); } catch (Exception) { }
+                }
             }
         }
 
@@ -1787,14 +1799,22 @@ namespace AppCtrl
             sliderOutput.Value = graph_data[current_point];
             
             // Controls are enabled again 200 ms later from a separate thread, marshalled back to
-            // the UI thread with Invoke.
+            // the UI thread with Invoke. While the save still runs only the graph is, and
+            // doneSaveGammaData enables the rest.
             Thread gettingfin = new Thread(delegate()
             { 
                 Thread.Sleep(200);
 
                 this.Invoke(new MethodInvoker(delegate()
                 {
-                    finCloseCorection();
+                    if (saveThread == null)
+                    {
+                        finCloseCorection();
+                    }
+                    else
+                    {
+                        pbxGraph.Enabled = true;
+                    }
                 }));
             });
             gettingfin.Start();
