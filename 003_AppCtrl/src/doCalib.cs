@@ -96,13 +96,13 @@ namespace AppCtrl
         /// </summary>
         private int stepGamma;
         /// <summary>
-        /// Set to 1 only when low latency was on and was switched off for the run. The LEOCI run
-        /// switches it back on at the end only if this is non-zero.
+        /// Set to 1 only when low latency was on and was switched off for the run. The run switches
+        /// it back on at its end, or when it stops, only if this is non-zero.
         /// </summary>
         private int ll_status_before = 0;
         /// <summary>
         /// CMD status read after low latency is switched off. Non-zero means it was forced to 0 and
-        /// is written back in the LEOCI run's phase 4.
+        /// is written back at the run's end, or when it stops.
         /// </summary>
         private int cmd_status_before = 0;
         /// <summary>
@@ -2123,8 +2123,8 @@ namespace AppCtrl
                         Program.mainCtrl.setSaxPattern(0, false);
 
                         // Phase 4 undoes the start-of-run changes: calibration flag off, saved
-                        // test pattern, dynamic control, then the calc type. Each saved field goes
-                        // back to -1 once restored.
+                        // test pattern, dynamic control, the calc type, then CMD status and low
+                        // latency. Each saved field goes back to -1 (or 0) once restored.
                         Program.mainCtrl.setCMSRegister(VP_CALIB_FLAG_ZEUS, 0, true);
 
                         if (test_pattern_status_before != -1)
@@ -2141,6 +2141,7 @@ namespace AppCtrl
                         Program.mainCtrl.writeCmsM2calcType(false, true);
 
                         Thread.Sleep(50);
+                        restoreLowLatencyStatus();
 
                         Invoke(deleShowMessage);
                         str_temp = " >>>>\r\n";
@@ -2883,6 +2884,25 @@ namespace AppCtrl
 
         #endregion
 
+        /// <summary>
+        /// Writes back the CMD status and low latency saved at the start of a run, then clears the
+        /// saved values.
+        /// </summary>
+        private void restoreLowLatencyStatus()
+        {
+            if (cmd_status_before != 0)
+            {
+                Program.mainCtrl.setCMDStatus(cmd_status_before);
+                cmd_status_before = 0;
+            }
+            if (ll_status_before != 0)
+            {
+                Thread.Sleep(1000);
+                Program.mainCtrl.setLowLatencyStatus(ll_status_before);
+                ll_status_before = 0;
+            }
+        }
+
         //NG時メッセージダイアログ表示
         private void showMessage()
         {
@@ -2978,6 +2998,8 @@ namespace AppCtrl
 
                         Thread.Sleep(50);
                     }
+
+                    restoreLowLatencyStatus();
 
                     //自動認識モードへ戻しす
                     Program.mainCtrl.setToCEDIA();
@@ -3128,6 +3150,8 @@ namespace AppCtrl
                     Thread.Sleep(50);
                 }
 
+                restoreLowLatencyStatus();
+
                 //自動認識モードへ戻しす(一度網切ったら抜いて刺すのと同じになっちゃうので網を残す)
                 if (Program.mainCtrl.OkNetWork)
                 {
@@ -3250,6 +3274,8 @@ namespace AppCtrl
 
                         Thread.Sleep(50);
                     }
+
+                    restoreLowLatencyStatus();
 
                     //自動認識モードへ戻しす(一度網切ったら抜いて刺すのと同じになっちゃうので網を残す)
                     if (Program.mainCtrl.OkNetWork)
