@@ -1478,7 +1478,9 @@ namespace AppCtrl
 
         private void setMenulistVal()
         {
+            this.menuList.SelectedIndexChanged -= new System.EventHandler( this.menuList_SelectedIndexChanged );
             this.menuList.Items.Clear();
+            this.menuList.SelectedIndexChanged += new System.EventHandler( this.menuList_SelectedIndexChanged );
 
             if( Program.mainCtrl.PJ_Type == AppControl.ProjectorType.X75 )
             {
@@ -1550,7 +1552,11 @@ namespace AppCtrl
                     break;
                 case "Stage":
                 case "HDR":
+                case "HDR10":
                     Program.mainCtrl.envOriginParam.pictureMode = this.param04;
+                    break;
+                case "HLG":
+                    Program.mainCtrl.envOriginParam.pictureMode = this.param14;
                     break;
                 case "-":
                     Program.mainCtrl.envOriginParam.pictureMode = this.param05;
