@@ -329,9 +329,9 @@ namespace AppCtrl
             {
                 Program.mainCtrl.getValue(4.0f, AppControl.measureType.BACK_XYZ);
                 // The XYZ path divides Y_val by 1000 so it lands on the same scale as the lux
-                // path; with Y_val = 2500 the stored value is 2.5. The -1 check below runs after
-                // this division, so only a result that is exactly -1 counts as failure.
-                dblVal = Program.mainCtrl.Y_val / 1000.0f;
+                // path; with Y_val = 2500 the stored value is 2.5. A Y_val of -1 is kept as -1
+                // without dividing, so the check below still treats it as a failure.
+                dblVal = Program.mainCtrl.Y_val == -1 ? -1 : Program.mainCtrl.Y_val / 1000.0f;
             }
 
             if (dblVal != -1)
