@@ -313,7 +313,7 @@ namespace AppCtrl
                                 else if (Program.mainCtrl.PJ_Type == AppControl.ProjectorType.X500)
                                     menuList.Items.AddRange(new object[] { "5500K", "6000K", "6500K", "7000K", "7500K", "8000K", "8500K", "9000K", "9500K", "High Bright", "Custom1", "Custom2", "Custom3" });
                                 else if (Program.mainCtrl.PJ_Type == AppControl.ProjectorType.X750)
-                                    menuList.Items.AddRange(new object[] { "Xenon1", "Xenon2", "Xenon3", "5500K", "6500K", "7500K", "9300K", "High Bright", "Xenon1", "Xenon2", "Xenon3", "Custom1", "Custom2", "Custom3" });
+                                    menuList.Items.AddRange(new object[] { "5500K", "6500K", "7500K", "9300K", "High Bright", "Xenon1", "Xenon2", "Xenon3", "Custom1", "Custom2", "Custom3" });
                                 else if ( Program.mainCtrl.PJ_Type == AppControl.ProjectorType.X550)
                                     menuList.Items.AddRange(new object[] { "5500K", "6500K", "7500K", "9300K", "High Bright", "Custom1", "Custom2", "Custom3" });
                                 else if (Program.mainCtrl.PJ_Type == AppControl.ProjectorType.ZEUS_Z1)
