@@ -676,14 +676,17 @@ namespace AppCtrl
 
             getOSDVal();
 
-            // If the connection is down, one reconnect is tried. If that also fails, the method
-            // returns with the controls still disabled and the loading label still shown, because
-            // the re-enable steps at the end are never reached.
+            // If the connection is down, one reconnect is tried. If that also fails, the loading
+            // label is hidden, the controls are enabled again and the method returns.
             if (Program.mainCtrl.OkNetWork == false)
             {
                 Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.TCP_IP);
                 if (Program.mainCtrl.OkNetWork == false)
+                {
+                    this.Invoke(swLoadingDelegate, new object[] { false });
+                    this.Invoke(swOSDEnableDelegate, new object[] { true });
                     return;
+                }
             }
             
             // On ZEUS_Z1, when item index 0x00 changes and a dynamic control status was saved
@@ -768,8 +771,8 @@ namespace AppCtrl
 
         /// <summary>
         /// This first load runs on a worker thread. It locks the controls, reads the stored values,
-        /// and unlocks them again. On a failed reconnect it returns with the controls still locked
-        /// and the loading label still visible.
+        /// and unlocks them again. On a failed reconnect it hides the loading label, unlocks the
+        /// controls and returns.
         /// </summary>
         private void initOSD()
         {
@@ -784,7 +787,11 @@ namespace AppCtrl
             {
                 Program.mainCtrl.initNetwork(Network_Library.CmdProc.CommandMode.TCP_IP);
                 if (Program.mainCtrl.OkNetWork == false)
+                {
+                    this.Invoke(swLoadingDelegate, new object[] { false });
+                    this.Invoke(swOSDEnableDelegate, new object[] { true });
                     return;
+                }
             }
 
             // These models get a 3-second wait before the first read.
