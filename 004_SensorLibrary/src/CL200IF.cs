@@ -703,16 +703,17 @@ namespace Sensor_Library
         private int getRcvParam(byte[] data)
         {
             //BCC処理
-            byte[] pre_cal = new byte[9];
-            // The frame starts with STX at index 0. The BCC covers the nine bytes from index 1
-            // onward, matching the nine bytes setCmnd feeds to calcBCC.
+            int bcc_len = cmdparam.cmd_type ? 27 : 9;
+            byte[] pre_cal = new byte[bcc_len];
+            // The frame starts with STX at index 0. The BCC covers the bytes from index 1
+            // through ETX: nine for a short reply, twenty-seven for a read reply.
             if (data.Length < 10)
             {
                 return INVALID_DATA; //パラメータ異常
             }
             else
             {
-                for (int i = 0; i < 9; i++)
+                for (int i = 0; i < bcc_len; i++)
                 {
                     pre_cal[i] = data[i+1];
                 }
@@ -755,7 +756,7 @@ namespace Sensor_Library
                 rcvparam.cmd_type = false;
             }
 
-                if (pre_cal == null || rcvparam.bcc.ToString() != post_bcc_d.ToString())
+                if (pre_cal == null || rcvparam.bcc[0] != post_bcc_d[0] || rcvparam.bcc[1] != post_bcc_d[1])
                 {
                     // Returns the literal 2, which equals RETRY, so callers treat a BCC mismatch
                     // as retryable.
@@ -986,10 +987,13 @@ namespace Sensor_Library
         {
             int len = data.Length;
 
-            int sum;
-            if (len == 9)
+            int sum = 0;
+            if (len >= 9)
             {
-                sum = data[0] ^ data[1] ^ data[2] ^ data[3] ^ data[4] ^ data[5] ^ data[6] ^ data[7] ^ data[8];
+                for (int i = 0; i < len; i++)
+                {
+                    sum ^= data[i];
+                }
             }
             else
             {
