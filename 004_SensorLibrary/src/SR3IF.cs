@@ -116,6 +116,11 @@ namespace Sensor_Library
         private bool rcv_flag;
 
         /// <summary>
+        /// 待ち合わせ前に受信済みのデータ応答フラグ
+        /// </summary>
+        private bool pending_flag;
+
+        /// <summary>
         /// ハンドル有効フラグ
         /// </summary>
         private bool connect_flag;
@@ -330,6 +335,7 @@ namespace Sensor_Library
                 // arrives at once is matched to this command.
                 _timeout.Start();
                 rcv_flag = true;
+                pending_flag = false;
                 try
                 {
                     // Every command is four bytes: a two-letter code followed by CR LF.
@@ -426,6 +432,7 @@ namespace Sensor_Library
             {
                 _timeout.Start();
                 rcv_flag = true;
+                pending_flag = false;
                 try
                 {
                     _serialPort.Write(data, 0, data.Length);
@@ -474,12 +481,20 @@ namespace Sensor_Library
                 return 807;
             }
 
-            // No command is sent here; this call only waits for the next reply the instrument
-            // sends on its own, such as measurement data following an earlier command.
+            // No command is sent here; this call waits for the next reply the instrument sends on
+            // its own, such as measurement data following an earlier command, or takes a data
+            // reply that arrived before this call.
             lock (syncObject)
             {
-                _timeout.Start();
-                rcv_flag = true;
+                if (pending_flag == true)
+                {
+                    pending_flag = false;
+                }
+                else
+                {
+                    _timeout.Start();
+                    rcv_flag = true;
+                }
             }
             //受信待ち
             while (rcv_flag == true)
@@ -567,6 +582,7 @@ namespace Sensor_Library
                 // a reply longer than one read is truncated.
                 _serialPort.DiscardInBuffer();
                 rtVal = rtval;  //process status
+                pending_flag = (rcv_flag == false && rcvsize > 4);
                 // Clearing rcv_flag under the lock releases the polling loop in the caller. rtVal
                 // is set first so the caller reads this reply's status.
                 rcv_flag = false;
@@ -640,7 +656,8 @@ namespace Sensor_Library
 
             // Splits the reply at each CR LF pair. Each line, without its CR LF, goes into
             // data1..data13 in arrival order, and any later line lands in end. Fields not reached
-            // keep whatever an earlier reply left in them, because nothing here clears rcvparam.
+            // are left null, because rcvparam is cleared before the split.
+            clearRcvParam();
             for (i = 0; i < size; i++)
             {
                 /* CR+LFを検索 */
