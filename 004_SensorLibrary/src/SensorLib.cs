@@ -389,7 +389,7 @@ namespace Sensor_Library
                     }
 
                     // An empty or null edrPath1 skips loading a calibration file, and
-                    // GetCalibration runs either way.
+                    // GetCalibration runs either way unless the file fails to load.
                     if (string.IsNullOrEmpty(param.param_i1d3Param.edrPath1))
                     {
                         ret = 0;
@@ -397,6 +397,10 @@ namespace Sensor_Library
                     else
                     {
                         ret = dev_i1d3.SetCalibrationFile(param.param_i1d3Param.edrPath1);
+                        if (ret != 0)
+                        {
+                            return ret;
+                        }
                     }
 
                     ret = dev_i1d3.GetCalibration();
