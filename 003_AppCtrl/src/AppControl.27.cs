@@ -274,6 +274,7 @@ namespace AppCtrl {
                                 timeout_timer.Start();
                                 System.Threading.Thread.Sleep(WAIT_TIME_CMP);
 
+                                rcv_status = -1;
                                 setData(data, 256);
                                 do {
                                     System.Threading.Thread.Sleep(SN_NUM);
@@ -283,10 +284,9 @@ namespace AppCtrl {
                                     timeout_timer.Stop();
 
                                 switch (rcv_status) {
-                                    // A timeout on the data step leaves error_code unchanged from
-                                    // the previous iteration, so the handling below acts on that
-                                    // older value.
+                                    // A timeout on the data step is reported as TIMEOUT.
                                     case 2:
+                                        error_code = ErrorCode.TIMEOUT;
                                         break;
                                     case 0:
                                         error_code = ErrorCode.NULL;
@@ -778,9 +778,14 @@ namespace AppCtrl {
                 }
             }
 
+            // A register that no read trial got is not written.
+            if (error_code != ErrorCode.SUCCESS) {
+                process_type = ProcessType.TOP;
+                return;
+            }
+
             // The read-modify-write happens here. For example, 0x0012 becomes 0x0112 when on and
-            // stays 0x0012 when off. If every read trial fails without returning, old_value is
-            // still 0.
+            // stays 0x0012 when off.
             if (on) {
                 new_value = (UInt16)(old_value | 0x0100);
             } else {
