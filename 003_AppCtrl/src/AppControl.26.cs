@@ -95,7 +95,7 @@ namespace AppCtrl
                     // waiting WAIT_TIME ms after each try.
                     for (int x = 0; x < CONNECT_TRIALNUM; x++)
                     {
-                        initNetwork(CmdProc.CommandMode.EXT);
+                        initNetwork(CmdProc.CommandMode.CEDIA);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork) { break; }
                     }
@@ -117,7 +117,7 @@ namespace AppCtrl
 
                     for (int x = 0; x < CONNECT_TRIALNUM; x++)
                     {
-                        initNetwork(CmdProc.CommandMode.EXT);
+                        initNetwork(CmdProc.CommandMode.CEDIA);
                         System.Threading.Thread.Sleep(WAIT_TIME);
                         if (okNetWork) { break; }
                     }
