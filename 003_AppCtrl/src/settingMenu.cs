@@ -562,8 +562,14 @@ namespace AppCtrl
                 }
 
             }
-            catch (Exception)
+            catch (Exception ex)
             {
+                // importDone still runs, so the progress box goes and the buttons come back,
+                // unless the thread is aborted or the form is already gone.
+                if (!(ex is ThreadAbortException) && !this.IsDisposed)
+                {
+                    try { this.Invoke(doneH); } catch (Exception) { }
+                }
             }
         }
 
