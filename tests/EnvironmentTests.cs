@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Windows.Forms;
 using AppCtrl;
 using Network_Library;
 using ProjectorStub;
@@ -89,11 +90,31 @@ namespace Tests
             Assert.Equal("FFF9", Encoding.ASCII.GetString(_ctrl.envOriginParam.brightLevel));
         }
 
-        // without a sensor the reading fails: envStep keeps the old value and shows its retry message
+        // envResult's picture-mode list on an NX model: the mode picked is the one the projector gets
         [Fact]
-        public void AFailedReadingIsRefusedAndKeepsTheStoredValue()
+        public void PictureModeChosenInTheListReachesTheProjector()
         {
-            _ctrl.envMeasureType = true;
+            _ctrl.initNetwork(CmdProc.CommandMode.NORMAL);
+            _ctrl.getModelType();
+            var result = new envResult();
+            Assert.NotEqual(IntPtr.Zero, result.Handle);
+            Call(result, "setMenulistVal");
+            var flags = BindingFlags.Instance | BindingFlags.NonPublic;
+            ((ListBox)typeof(envResult).GetField("menuList", flags).GetValue(result)).SelectedItem = "HLG";
+            var reading = (System.Threading.Thread)typeof(envResult).GetField("getEnvParamThread", flags).GetValue(result);
+            while (reading.IsAlive) Application.DoEvents();
+            Assert.Equal("14", Encoding.ASCII.GetString(_ctrl.envOriginParam.pictureMode));
+            result.Dispose();
+        }
+
+        // without a sensor the reading fails, as ambient light or as XYZ: envStep keeps the old
+        // value and shows its retry message
+        [Theory]
+        [InlineData(true)]
+        [InlineData(false)]
+        public void AFailedReadingIsRefusedAndKeepsTheStoredValue(bool ambient)
+        {
+            _ctrl.envMeasureType = ambient;
             _ctrl.env_dark = 3.5;
             Assert.False((bool)Call(new envStep(), "getParameter"));
             Assert.Equal(3.5, _ctrl.env_dark);

@@ -86,6 +86,10 @@ namespace Tests
             Cursor.Position = new Point(start.X + 16, start.Y);
             Mouse(slider, "slider_top", "OnMouseMove");
             Assert.Equal(2, slider.sliderNum);
+            // 26 pixels is three whole steps, though not a multiple of 8
+            Cursor.Position = new Point(start.X + 26, start.Y);
+            Mouse(slider, "slider_top", "OnMouseMove");
+            Assert.Equal(3, slider.sliderNum);
             Cursor.Position = new Point(start.X - 200, start.Y);
             Mouse(slider, "slider_top", "OnMouseMove");
             Assert.Equal(-7, slider.sliderNum);

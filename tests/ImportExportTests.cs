@@ -78,5 +78,16 @@ namespace Tests
             Export(again);
             Assert.NotEqual(File.ReadAllBytes(saved), File.ReadAllBytes(again));
         }
+
+        // a picture-adjust file sends each offset it holds, and only those
+        [Fact]
+        public void PictureAdjustOffsetIsSentOnlyWhenTheFileHoldsIt()
+        {
+            _ctrl.jpd_param.pmor = new byte[] { 0x30, 0x30, 0x30, 0x31 };
+            Assert.False(_ctrl.checkSetEnable(AppControl.EnvCmdType.OG, true, true, true));
+            _ctrl.jpd_param.pmor = null;
+            _ctrl.jpd_param.pmob = new byte[] { 0x30, 0x30, 0x30, 0x31 };
+            Assert.True(_ctrl.checkSetEnable(AppControl.EnvCmdType.OB, true, true, true));
+        }
     }
 }

@@ -148,6 +148,15 @@ namespace Tests
         }
 
         [Fact]
+        public void I1d3WithACalibrationFileThatDoesNotLoadIsNotOpened()
+        {
+            var lib = new SensorLib { deviceType = SensorLib.DeviceType.I1D3 };
+            var param = new SensorLib.SettingParam();
+            param.param_i1d3Param.edrPath1 = Path.Combine(Path.GetTempPath(), "no-such.edr");
+            Assert.NotEqual(0, lib.SLOpenDevice(param));
+        }
+
+        [Fact]
         public void SpyderUnlockKeyIsRefusedSoNothingIsMeasured()
         {
             var lib = new SensorLib { deviceType = SensorLib.DeviceType.SPYDER5 };
