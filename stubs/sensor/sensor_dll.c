@@ -1,9 +1,9 @@
-/* Stand-in, not a real device: the native sensor libraries that 004_SensorLibrary calls through
+/* Stand-in, not a real device: the native sensor libraries that Sensor_Library calls through
  * DllImport (libclapi.dll for CL500IF, dccmtr.dll for SpyderIF, i1d3SDK.dll for i1d3IF, i1Pro.dll
  * for i1ProIF, MunkiSDK.dll for colormunkiIF), as one shared library that
  * Sensor_Library.dll.config maps those names to. Each device keeps its open state and settings
  * here, and a measurement reads the display model (display_model.c) at the moment it is taken.
- * Written from the callers in 004_SensorLibrary only. */
+ * Written from the callers in Sensor_Library only. */
 #include <stdint.h>
 #include <string.h>
 #include <stdio.h>

@@ -2,7 +2,7 @@
  * It opens a pseudo-terminal, links its name to the path given (the port name to set), and
  * answers there what those classes send, with readings from the display model (display_model.c).
  *     serial_stub cl200 /tmp/ttyCL200      serial_stub sr3 /tmp/ttySR3
- * Written from the callers in 004_SensorLibrary only. */
+ * Written from the callers in Sensor_Library only. */
 #define _DEFAULT_SOURCE
 #define _XOPEN_SOURCE 600
 #include <fcntl.h>
