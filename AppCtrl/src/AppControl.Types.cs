@@ -241,7 +241,7 @@ namespace AppCtrl
             DISCONNECT,
         }
 
-        // The same rcv_status values under the names AppControl.10.cs uses.
+        // The same rcv_status values under the names AppControl.CalibrationData.cs uses.
         private const int NOT_DONE_YET = (int)STATUS.ERROR_SETDATA;
         private const int NOT_RECEIVE = (int)STATUS.SUCCESS;
         private const int OK_RECEIVE = (int)STATUS.RECEIVE;
@@ -249,7 +249,7 @@ namespace AppCtrl
         private const int DISCONNECT = (int)STATUS.DISCONNECT;
 
         /// <summary>
-        /// The same rcv_status values under the names AppControl.15.cs uses.
+        /// The same rcv_status values under the names AppControl.P1Write.cs uses.
         /// </summary>
         public static class NCnfUranus
         {
