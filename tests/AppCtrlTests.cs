@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    // J1: the program's start as Program.Main joins it (AppControl, then TopMenu), and the language.
+    // The program's start as Program.Main joins it (AppControl, then TopMenu), and the language.
     public class AppCtrlTests : IDisposable
     {
         private readonly string _config = Path.Combine(Path.GetTempPath(), "appctrl-" + Guid.NewGuid().ToString("N"));

@@ -5,7 +5,7 @@ using Xunit;
 
 namespace Tests
 {
-    // J10: the settings file round trip, in a temporary application-data folder.
+    // The settings file round trip, in a temporary application-data folder.
     public class AppInfoTests : IDisposable
     {
         private readonly string _home = Path.Combine(Path.GetTempPath(), "appinfo-" + Guid.NewGuid().ToString("N"));

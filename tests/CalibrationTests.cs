@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    // J3 and J4 through AppControl as the top menu and doCalib call it, against the projector
+    // Connecting and calibrating through AppControl as the top menu and doCalib call it, against the projector
     // stand-in (in-process) and the i1Pro sensor stand-in, which reads the pattern the projector shows.
     [Collection("sensor stand-ins")]
     public class CalibrationTests : IDisposable

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    // J7: the environment setting as envStep and envResult join it: two ambient readings with the
+    // The environment setting as envStep and envResult join it: two ambient readings with the
     // sensor stand-in, the offsets AppControl computes, and envResult's values applied to the
     // projector stand-in and read back from it.
     [Collection("sensor stand-ins")]

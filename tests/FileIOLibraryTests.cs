@@ -6,7 +6,7 @@ using Xunit;
 
 namespace Tests
 {
-    // J2, J4, J5, J6, J8: the result files that FileIO writes and reads back.
+    // The result files that FileIO writes and reads back.
     public class FileIOLibraryTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "fileio-" + Guid.NewGuid().ToString("N"));

@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    // J11: the image buttons and sliders the screens are made of, driven through their own mouse handlers.
+    // The image buttons and sliders the screens are made of, driven through their own mouse handlers.
     public class IconLibraryTests
     {
         // Raises a mouse event on a child part of a control as the pointer would.

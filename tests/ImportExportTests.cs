@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    // J6: IEport's backup and restore, through the AppControl methods the form calls, against the
+    // IEport's backup and restore, through the AppControl methods the form calls, against the
     // projector stand-in in-process: what is restored to one projector is what a backup reads back.
     public class ImportExportTests : IDisposable
     {

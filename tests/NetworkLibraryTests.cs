@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    // J3 and the projector jobs: CmdProc's link to the projector stand-in, run in-process.
+    // CmdProc's link to the projector stand-in, run in-process.
     public class NetworkLibraryTests : IDisposable
     {
         private readonly string _pattern = Path.Combine(Path.GetTempPath(), "pattern-" + Guid.NewGuid().ToString("N"));

@@ -10,7 +10,7 @@ using Xunit;
 
 namespace Tests
 {
-    // J5 (createProfile) and J8 (createGamma): the AppControl calls the two forms make, against
+    // createProfile and createGamma: the AppControl calls the two forms make, against
     // the projector stand-in in-process.
     public class ProfileGammaTests : IDisposable
     {

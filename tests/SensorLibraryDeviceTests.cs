@@ -8,7 +8,7 @@ using Xunit;
 
 namespace Tests
 {
-    // J9: SensorLib against the sensor stand-ins in stubs/sensor. A reading follows the pattern
+    // SensorLib against the sensor stand-ins in stubs/sensor. A reading follows the pattern
     // written to the file that PROJECTOR_STUB_PATTERN names, as the projector stand-in writes it.
     [Collection("sensor stand-ins")]
     public class SensorLibraryDeviceTests : IDisposable

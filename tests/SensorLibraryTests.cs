@@ -3,7 +3,7 @@ using Xunit;
 
 namespace Tests
 {
-    // J9: SensorLib's own rules on device types, data types and parameters, which it applies
+    // SensorLib's own rules on device types, data types and parameters, which it applies
     // before any sensor is asked; no sensor is attached here.
     public class SensorLibraryTests
     {

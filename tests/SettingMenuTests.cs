@@ -16,7 +16,7 @@ using Xunit;
 
 namespace Tests
 {
-    // J2: the Setting screen as the top menu opens it, run against the projector stand-in in-process.
+    // The Setting screen as the top menu opens it, run against the projector stand-in in-process.
     public class SettingMenuTests : IDisposable
     {
         private readonly string _dir = Path.Combine(Path.GetTempPath(), "setting-" + Guid.NewGuid().ToString("N"));
