@@ -265,7 +265,7 @@ namespace AppCtrl
                 System.Threading.Thread.Sleep(WAIT_TIME_CMP);
 
                 //工程の応答を受け取る処理のメソッドを実行
-                wait = getC01((ushort)targetFlash);
+                wait = getC01(targetFlash);
 
                 if (wait)
                 {
@@ -464,7 +464,7 @@ namespace AppCtrl
                 System.Threading.Thread.Sleep(WAIT_TIME_CMP);
 
                 //工程の応答を受け取る処理のメソッドを実行
-                wait = setC01((ushort)targetFlash, writeFlash);//9月5日追加
+                wait = setC01(targetFlash, writeFlash);//9月5日追加
                 if (wait)
                 {
                     while (true)
@@ -630,7 +630,7 @@ namespace AppCtrl
                 System.Threading.Thread.Sleep(WAIT_TIME_CMP);
 
                 //工程の応答を受け取る処理のメソッドを実行
-                wait = getC01((ushort)targetFlash);
+                wait = getC01(targetFlash);
 
                 if (wait)
                 {
@@ -812,7 +812,7 @@ namespace AppCtrl
                 System.Threading.Thread.Sleep(WAIT_TIME_CMP);
 
                 //工程の応答を受け取る処理のメソッドを実行
-                wait = setC01((ushort)targetFlash, writeFlash);//9月5日追加
+                wait = setC01(targetFlash, writeFlash);//9月5日追加
                 if (wait)
                 {
                     while (true)
@@ -996,7 +996,7 @@ namespace AppCtrl
                 System.Threading.Thread.Sleep(WAIT_TIME_CMP);
 
                 //工程の応答を受け取る処理のメソッドを実行
-                wait = getC01((ushort)targetFlash);
+                wait = getC01(targetFlash);
 
                 if (wait)
                 {
@@ -1170,7 +1170,7 @@ namespace AppCtrl
                 System.Threading.Thread.Sleep(WAIT_TIME_CMP);
 
                 //工程の応答を受け取る処理のメソッドを実行
-                wait = setC01((ushort)targetFlash, writeFlash);//9月5日追加
+                wait = setC01(targetFlash, writeFlash);//9月5日追加
                 if (wait)
                 {
                     while (true)
@@ -1341,7 +1341,7 @@ namespace AppCtrl
                 System.Threading.Thread.Sleep(WAIT_TIME_CMP);
 
                 //工程の応答を受け取る処理のメソッドを実行
-                wait = setC01((ushort)targetFlash, writeFlash);//9月5日追加
+                wait = setC01(targetFlash, writeFlash);//9月5日追加
                 if (wait)
                 {
                     while (true)

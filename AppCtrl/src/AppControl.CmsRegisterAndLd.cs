@@ -37,7 +37,7 @@ namespace AppCtrl
                 // the wait loop below as a timeout.
                 timeout_timer.Start();
                 System.Threading.Thread.Sleep(WAIT_TIME_CMP);
-                bool ok = setISHL((int)status);
+                bool ok = setISHL(status);
                 if (ok)
                 {
                     // Polls until the receive side clears rcv_flag, which it is expected to do on

@@ -792,8 +792,8 @@ namespace AppCtrl
 
 	        // The first three bytes form a big-endian version. For example, 10 03 10 gives
 	        // 0x100310, and 10 02 FF gives 0x1002FF, which is older and so is rewritten.
-	        rom_version = (int)(data[0] * 0x00010000) + (int)(data[1] * 0x00000100) + (int)(data[2] * 0x00000001);
-            projector_version = (int)0x00100310;
+	        rom_version = (data[0] * 0x00010000) + (data[1] * 0x00000100) + (data[2] * 0x00000001);
+            projector_version = 0x00100310;
             if (rom_version < projector_version)
             {
                 change = true;

@@ -979,7 +979,7 @@ namespace AppCtrl
                 {
                     // i / 2 maps two consecutive bytes to one source value, so only dataM2[0] to
                     // dataM2[8] are read.
-                    data = (ushort)dataM2[i / 2];
+                    data = dataM2[i / 2];
                     if (i % 2 == 0)
                     {
                         data_array[i] = (byte)((data & 0xFF00) >> 8);

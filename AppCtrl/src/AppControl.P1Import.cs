@@ -85,9 +85,9 @@ namespace AppCtrl
             {
                 switch (color)
                 {
-                    case 0: br_data = (ushort)p1Red[((offset * 256) + j) / 2]; break;
-                    case 1: br_data = (ushort)p1Green[((offset * 256) + j) / 2]; break;
-                    case 2: br_data = (ushort)p1Blue[((offset * 256) + j) / 2]; break;
+                    case 0: br_data = p1Red[((offset * 256) + j) / 2]; break;
+                    case 1: br_data = p1Green[((offset * 256) + j) / 2]; break;
+                    case 2: br_data = p1Blue[((offset * 256) + j) / 2]; break;
                     default: br_data = (ushort)0; break;
                 }
                 if (j % 2 == 0)
@@ -323,7 +323,7 @@ namespace AppCtrl
                                     byte[] _data = new byte[rcvLength];
                                     for (int k = 0; k < rcvLength; k++)
                                     {
-                                        _data[k] = (byte)rcvData[k];
+                                        _data[k] = rcvData[k];
                                     }
 
                                     // Compared byte by byte; once a mismatch sets check_okng
@@ -505,9 +505,9 @@ namespace AppCtrl
             {
                 switch (color)
                 {
-                    case 0: br_data = (ushort)p1Red[((offset * 256) + j) / 2]; break;
-                    case 1: br_data = (ushort)p1Green[((offset * 256) + j) / 2]; break;
-                    case 2: br_data = (ushort)p1Blue[((offset * 256) + j) / 2]; break;
+                    case 0: br_data = p1Red[((offset * 256) + j) / 2]; break;
+                    case 1: br_data = p1Green[((offset * 256) + j) / 2]; break;
+                    case 2: br_data = p1Blue[((offset * 256) + j) / 2]; break;
                     default: br_data = (ushort)0; break;
                 }
                 if (j % 2 == 0)
@@ -722,7 +722,7 @@ namespace AppCtrl
                                     // 2018/3/26 SPI-ROMから返ってきたデータをディープコピー
                                     for (int k = 0; k < rcvLength; k++)
                                     {
-                                        _data[k] = (byte)rcvData[k];
+                                        _data[k] = rcvData[k];
                                     }
 
                                     // 2018/3/26 返ってきたデータがP1データと一致するか　1つでも合わないデータがあったら次のループにいかない

@@ -103,7 +103,7 @@ namespace AppCtrl
                 // Only 0 to 9 select a stored parameter. Any other value, including a negative
                 // one, leaves param1 null, yet the set command is still sent and rcv_flag is still
                 // raised.
-                switch ((int)param)
+                switch (param)
                 {
                     case 0:
                         param1 = param0;
@@ -179,7 +179,7 @@ namespace AppCtrl
 
                 // This uses the same 0 to 9 mapping as setUED. Values outside that range send UEF
                 // with a null param1.
-                switch ((int)param)
+                switch (param)
                 {
                     case 0:
                         param1 = param0;

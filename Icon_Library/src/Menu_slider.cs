@@ -282,7 +282,7 @@ namespace Icon_Library
                 {
                     // Integer division of the delta, so it is measured from the press position,
                     // not accumulated between moves.
-                    slide_num = slide_num_click + (int)(dif / (int)step);
+                    slide_num = slide_num_click + (dif / (int)step);
                     // Clamped after adding to the press value, so dragging past either end holds
                     // the limit.
                     if (slide_num > max_val)

@@ -614,7 +614,7 @@ namespace Sensor_Library
 
                     // The value from the CL500 is divided by 10 with integer truncation before it
                     // goes back as the wait time, for example 1234 becomes 123.
-                    time = (int)(t / 10);
+                    time = t / 10;
 
                     if (ret != 0)
                     {
@@ -849,11 +849,11 @@ namespace Sensor_Library
 
                     } while (loopExit);
 
-                    _X = (double)dev_cl200.Xval;
+                    _X = dev_cl200.Xval;
 
-                    _Y = (double)dev_cl200.Yval;
+                    _Y = dev_cl200.Yval;
 
-                    _Z = (double)dev_cl200.Zval;
+                    _Z = dev_cl200.Zval;
 
                     break;
 
@@ -993,18 +993,18 @@ namespace Sensor_Library
 
                     if (param.param_spyder.measureType == true)
                     {
-                        _X = (double)dev_spyder.Xval;
+                        _X = dev_spyder.Xval;
 
-                        _Y = (double)dev_spyder.Yval;
+                        _Y = dev_spyder.Yval;
 
-                        _Z = (double)dev_spyder.Zval;
+                        _Z = dev_spyder.Zval;
                     }
                     else
                     {
                         // An ambient reading puts the lux value in Y and zeroes X and Z.
                         _X = (double)0;
 
-                        _Y = (double)dev_spyder.Lx;
+                        _Y = dev_spyder.Lx;
 
                         _Z = (double)0;
                     }
@@ -1093,11 +1093,11 @@ namespace Sensor_Library
 
                     } while (loopExit1);
 
-                    _X = (double)dev_sr3.Xval;
+                    _X = dev_sr3.Xval;
 
-                    _Y = (double)dev_sr3.Yval;
+                    _Y = dev_sr3.Yval;
 
-                    _Z = (double)dev_sr3.Zval;
+                    _Z = dev_sr3.Zval;
 
                     break;
 
@@ -1123,11 +1123,11 @@ namespace Sensor_Library
                         return ret;
                     }
 
-                    _X = (double)dev_i1d3.Xval;
+                    _X = dev_i1d3.Xval;
 
-                    _Y = (double)dev_i1d3.Yval;
+                    _Y = dev_i1d3.Yval;
 
-                    _Z = (double)dev_i1d3.Zval;
+                    _Z = dev_i1d3.Zval;
 
                     break;
 
@@ -1235,7 +1235,7 @@ namespace Sensor_Library
                     break;
                 }
 
-                serial_no[i] = (uint)id.Serial;
+                serial_no[i] = id.Serial;
 
                 ret = dev_cl500.CloseDevice(h);
                 if (ret != 0)
@@ -1260,18 +1260,18 @@ namespace Sensor_Library
             ret = dev_cl500.GetCalibrateStatus(dev_handle_cl500, out c_status);
             if (ret != 0)
             {
-                status = (int)(-1);
+                status = -1;
 
                 return ret;
             }
 
             if (c_status != CL500IF.CL_CALIBSTATUS.CL_CALIB_OK)
             {
-                status = (int)(1);
+                status = 1;
             }
             else
             {
-                status = (int)(0);
+                status = 0;
             }
 
             return 0;
@@ -1290,30 +1290,30 @@ namespace Sensor_Library
             ret = dev_colormunki.GetSensorPosition(out posi);
             if(ret != 0)
             {
-                status = (int)(-1);
+                status = -1;
 
                 return ret;
             }
 
             if (posi == colormunkiIF.MUNKI_ResultType.eSensorSubstrate)
             {
-                status = (int)(0);
+                status = 0;
             }
             else if (posi == colormunkiIF.MUNKI_ResultType.eSensorWhiteTile)
             {
-                status = (int)(1);
+                status = 1;
             }
             else if (posi == colormunkiIF.MUNKI_ResultType.eSensorProjector)
             {
-                status = (int)(2);
+                status = 2;
             }
             else if (posi == colormunkiIF.MUNKI_ResultType.eSensorAmbient)
             {
-                status = (int)(3);
+                status = 3;
             }
             else
             {
-                status = (int)(-1);
+                status = -1;
             }
 
             return 0;
