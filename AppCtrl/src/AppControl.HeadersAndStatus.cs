@@ -126,17 +126,17 @@ namespace AppCtrl
             public h_ColorProf(int i)
             {
                 byte[] bytes = Encoding.ASCII.GetBytes(global::AppCtrl.Properties.Resources.str_maker);
-                byte[] buffer2 = Encoding.ASCII.GetBytes(global::AppCtrl.Properties.Resources.str_model_name);
-                byte[] buffer3 = Encoding.ASCII.GetBytes(global::AppCtrl.Properties.Resources.str_profile_name);
+                byte[] modelName = Encoding.ASCII.GetBytes(global::AppCtrl.Properties.Resources.str_model_name);
+                byte[] profileName = Encoding.ASCII.GetBytes(global::AppCtrl.Properties.Resources.str_profile_name);
                 this.year = new byte[2];
                 this.month = new byte[2];
                 this.day = new byte[2];
                 this.author = new byte[AUTHOR_LENGTH];
                 this.author = bytes;
                 this.model_name = new byte[NAME_LENGTH];
-                this.model_name = buffer2;
+                this.model_name = modelName;
                 this.profile_name = new byte[SN_NUM];
-                this.profile_name = buffer3;
+                this.profile_name = profileName;
                 // Version bytes are fixed at construction.
                 this.major_ver = new byte[] { 0x30, 0x31 };
                 this.minor_ver = new byte[] { 0x30, 0x30 };

@@ -15,9 +15,9 @@ namespace AppCtrl
 		/// </summary>
 		public void getPctAdjParam(byte param)
 		{
-			// When flag2 is false, the query is skipped and the stored field keeps its previous
+			// When sendQuery is false, the query is skipped and the stored field keeps its previous
 			// value.
-			bool flag2;
+			bool sendQuery;
 			if (param != 7)
 			{
 				string text;
@@ -34,10 +34,10 @@ namespace AppCtrl
 				switch (param)
 				{
 					case 0:
-						flag2 = true;
+						sendQuery = true;
 						break;
 					case 1:
-						flag2 = true;
+						sendQuery = true;
 						break;
 					case 2:
 						if (text == Encoding.ASCII.GetString(param00) || text == Encoding.ASCII.GetString(param0D) || text == Encoding.ASCII.GetString(param0E) || text == Encoding.ASCII.GetString(param0F) || text == Encoding.ASCII.GetString(param10) || text == Encoding.ASCII.GetString(param11) || text == Encoding.ASCII.GetString(param12))
@@ -46,16 +46,16 @@ namespace AppCtrl
 							// these profiles is active.
 							if (Program.mainCtrl.PJ_Type == ProjectorType.X75)
 							{
-								flag2 = false;
+								sendQuery = false;
 							}
 							else
 							{
-								flag2 = true;
+								sendQuery = true;
 							}
 						}
 						else
 						{
-							flag2 = true;
+							sendQuery = true;
 						}
 						break;
 					case 3:
@@ -63,49 +63,49 @@ namespace AppCtrl
 						{
 							if (Program.mainCtrl.PJ_Type == ProjectorType.X75)
 							{
-								flag2 = false;
+								sendQuery = false;
 							}
 							else
 							{
-								flag2 = true;
+								sendQuery = true;
 							}
 						}
 						else
 						{
-							flag2 = true;
+							sendQuery = true;
 						}
 						break;
 					case 4:
 						if (text == Encoding.ASCII.GetString(param0D))
 						{
-							flag2 = true;
+							sendQuery = true;
 						}
 						else
 						{
-							flag2 = true;
+							sendQuery = true;
 						}
 						// On these models, CMD is not queried while low latency reads "1". The
-						// branch above leaves flag2 true either way, so only this check can turn
-						// it off.
+						// branch above leaves sendQuery true either way, so only this check can
+						// turn it off.
 						if (Program.mainCtrl.PJ_Type == ProjectorType.ZEUS_Z1 || Program.mainCtrl.PJ_Type == ProjectorType.NX9 || Program.mainCtrl.PJ_Type == ProjectorType.NX7 || Program.mainCtrl.PJ_Type == ProjectorType.NX5)
 						{
 							if (adjParam.lowLatency != null && Encoding.ASCII.GetString(adjParam.lowLatency) == "1")
 							{
-								flag2 = false;
+								sendQuery = false;
 							}
 						}
 						break;
 					case 5:
-						flag2 = true;
+						sendQuery = true;
 						break;
 					case 6:
-						flag2 = true;
+						sendQuery = true;
 						break;
 					default:
-						flag2 = true;
+						sendQuery = true;
 						break;
 				}
-				if (flag2)
+				if (sendQuery)
 				{
 					rcv_status = -1;
 					// The command mode is switched before the first send so that getPM goes out in
@@ -280,20 +280,20 @@ namespace AppCtrl
 					adjParam.cineFilter = param00;
 					return;
 				}
-				string text2;
+				string profile;
 				// Maps the two-character hexadecimal profile text to its numeric value, for
 				// example "0A" to 10 and "1E" to 30. Text missing from the list, including "17" to
 				// "1D", null and empty, maps to 0.
 				if (Program.mainCtrl.adjParam.colorProfile != null)
 				{
-					text2 = Encoding.ASCII.GetString(Program.mainCtrl.adjParam.colorProfile);
+					profile = Encoding.ASCII.GetString(Program.mainCtrl.adjParam.colorProfile);
 				}
 				else
 				{
-					text2 = "";
+					profile = "";
 				}
 				byte b;
-				switch (text2)
+				switch (profile)
 				{
 					default:
 						b = 0;
@@ -416,12 +416,12 @@ namespace AppCtrl
 						{
 							case 0:
 								{
-									byte[] array2 = new byte[rcvLength];
+									byte[] reply = new byte[rcvLength];
 									for (int m = 0; m < rcvLength; m++)
 									{
-										array2[m] = rcvData[m];
+										reply[m] = rcvData[m];
 									}
-									adjParam.cineFilter = array2;
+									adjParam.cineFilter = reply;
 									error_code = ErrorCode.SUCCESS;
 									break;
 								}
@@ -494,7 +494,7 @@ namespace AppCtrl
 							}
 							else
 							{
-								for (int num2 = 0; num2 < CONNECT_TRIALNUM; num2++)
+								for (int k = 0; k < CONNECT_TRIALNUM; k++)
 								{
 									initNetwork(CommandMode.PROJECTION_IEPORT);
 									Thread.Sleep(250);

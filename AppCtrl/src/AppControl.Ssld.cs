@@ -21,17 +21,17 @@ namespace AppCtrl
             if (Program.mainCtrl.PJ_Type == AppControl.ProjectorType.X75)
                 return;
 
-            int i7;
-            int i8;
-            int i9;
-            int i10;
+            int k;
+            int j;
+            int n;
+            int trial;
             bool flag;
             byte[] dest = null;
             int num = 0;
             rcv_status = -1;
             // The read runs at most TRIALNUM - 1 times, so it gets one fewer attempt than the
             // write loop below.
-            for (i10 = 0; i10 < TRIALNUM - 1; i10++)
+            for (trial = 0; trial < TRIALNUM - 1; trial++)
             {
                 // The timer is started before the request goes out, so a reply that never comes
                 // still ends the wait below through the timer path.
@@ -56,10 +56,10 @@ namespace AppCtrl
                         // Copy exactly rcvLength bytes out of the shared receive buffer, so that a
                         // later receive cannot change the block being patched.
                         case 0:
-                            byte[] buffer2 = new byte[this.rcvLength];
-                            for (i7 = 0; i7 < this.rcvLength; i7++)
-                                buffer2[i7] = this.rcvData[i7];
-                            dest = buffer2;
+                            byte[] copy = new byte[this.rcvLength];
+                            for (k = 0; k < this.rcvLength; k++)
+                                copy[k] = this.rcvData[k];
+                            dest = copy;
                             this.error_code = ErrorCode.SUCCESS;
                             break;
                         case 1:
@@ -82,11 +82,11 @@ namespace AppCtrl
                         this.timeout_timer.Stop();
                     this.error_code = ErrorCode.NOT_SETCOMMAND;
                 }
-                // Setting i10 to TRIALNUM makes the for-increment push it past the limit, which
+                // Setting trial to TRIALNUM makes the for-increment push it past the limit, which
                 // ends the loop with no break.
                 if (this.error_code == ErrorCode.SUCCESS)
                 {
-                    i10 = TRIALNUM;
+                    trial = TRIALNUM;
                     this.process_type = ProcessType.DO;
                 }
                 else if ((this.error_code != ErrorCode.GET_ERRORCODE) && (this.error_code != ErrorCode.TIMEOUT))
@@ -95,7 +95,7 @@ namespace AppCtrl
                     {
                         // Try at most CONNECT_TRIALNUM reconnects and wait WAIT_TIME after each
                         // one before checking okNetWork.
-                        for (i8 = 0; i8 < CONNECT_TRIALNUM; i8++)
+                        for (j = 0; j < CONNECT_TRIALNUM; j++)
                         {
                             this.initNetwork(0);
                             System.Threading.Thread.Sleep(WAIT_TIME);
@@ -114,7 +114,7 @@ namespace AppCtrl
                         // goes straight to reconnecting.
                         this.shutDownNetwork();
                         System.Threading.Thread.Sleep(WAIT_TIME);
-                        for (i9 = 0; i9 < CONNECT_TRIALNUM; i9++)
+                        for (n = 0; n < CONNECT_TRIALNUM; n++)
                         {
                             this.initNetwork(0);
                             System.Threading.Thread.Sleep(WAIT_TIME);
@@ -168,7 +168,7 @@ namespace AppCtrl
             // Reset rcv_status so that a status left over from the read phase cannot be taken as
             // the write reply.
             rcv_status = -1;
-            for (i10 = 0; i10 < TRIALNUM; i10++)
+            for (trial = 0; trial < TRIALNUM; trial++)
             {
                 this.timeout_timer.Start();
                 // This loop waits longer before each send (350 ms) than the read loop (100 ms).
@@ -198,11 +198,10 @@ namespace AppCtrl
                                 // The timer is restarted for the data phase because the announce
                                 // reply stopped it.
                                 this.timeout_timer.Start();
-                                byte[] buffer4 = dest;
                                 // The length 0x180 must match receive_data_length in setSSLD_MK6,
                                 // and dest must hold at least that many bytes.
                                 rcv_status = -1;
-                                this.setData(buffer4, 0x180);
+                                this.setData(dest, 0x180);
                                 do
                                 {
                                     System.Threading.Thread.Sleep(10);
@@ -266,7 +265,7 @@ namespace AppCtrl
                     flag = this.checkSSLD(cmdType);
                     if (flag)
                     {
-                        i10 = TRIALNUM;
+                        trial = TRIALNUM;
                         this.process_type = ProcessType.DO;
                     }
                     else if (this.process_type == ProcessType.RE_BOOT)
@@ -278,7 +277,7 @@ namespace AppCtrl
                 {
                     if (this.error_code == ErrorCode.DISCONNECT)
                     {
-                        for (i7 = 0; i7 < CONNECT_TRIALNUM; i7++)
+                        for (k = 0; k < CONNECT_TRIALNUM; k++)
                         {
                             this.initNetwork(0);
                             System.Threading.Thread.Sleep(WAIT_TIME);
@@ -583,21 +582,21 @@ namespace AppCtrl
                         buffer = null;
                         break;
                 }
-                byte[] buffer2;
+                byte[] value;
 
                 switch (paramType)
                 {
                     case EnvCmdType.PM:
-                        buffer2 = jpd_param.pmpm;
+                        value = jpd_param.pmpm;
                         break;
                     case EnvCmdType.AN:
-                        buffer2 = jpd_param.pman;
+                        value = jpd_param.pman;
                         break;
                     case EnvCmdType.DI:
-                        buffer2 = jpd_param.pmdi;
+                        value = jpd_param.pmdi;
                         break;
                     case EnvCmdType.PR:
-                        buffer2 = jpd_param.pmpr;
+                        value = jpd_param.pmpr;
                         break;
                     case EnvCmdType.CL:
                         // ZEUS_Z1, NX9, NX7 and NX5 take a two-byte CL value. A one-byte value is
@@ -607,25 +606,25 @@ namespace AppCtrl
                         {
                             if (jpd_param.pmcl.Length < 2)
                             {
-                                byte[] buffer3 = new byte[2];
-                                buffer3[0] = 0x30;
-                                buffer3[1] = jpd_param.pmcl[0];
+                                byte[] padded = new byte[2];
+                                padded[0] = 0x30;
+                                padded[1] = jpd_param.pmcl[0];
                                 // The padded or trimmed array replaces the stored field, so later
                                 // calls see the new width.
-                                jpd_param.pmcl = buffer3;
+                                jpd_param.pmcl = padded;
                             }
                         }
                         else
                         {
                             if (jpd_param.pmcl.Length > 1)
                             {
-                                byte[] buffer4 = new byte[1];
-                                buffer4[0] = jpd_param.pmcl[1];
-                                jpd_param.pmcl = buffer4;
+                                byte[] trimmed = new byte[1];
+                                trimmed[0] = jpd_param.pmcl[1];
+                                jpd_param.pmcl = trimmed;
                             }
                         }
 
-                        buffer2 = jpd_param.pmcl;
+                        value = jpd_param.pmcl;
                         break;
                     case EnvCmdType.CC:
                         // This uses the same two-byte or one-byte width rule as CL above.
@@ -633,40 +632,40 @@ namespace AppCtrl
                         {
                             if (jpd_param.pmcc.Length < 2)
                             {
-                                byte[] buffer3 = new byte[2];
-                                buffer3[0] = 0x30;
-                                buffer3[1] = jpd_param.pmcc[0];
-                                jpd_param.pmcc = buffer3;
+                                byte[] padded = new byte[2];
+                                padded[0] = 0x30;
+                                padded[1] = jpd_param.pmcc[0];
+                                jpd_param.pmcc = padded;
                             }
                         }
                         else
                         {
                             if (jpd_param.pmcc.Length > 1)
                             {
-                                byte[] buffer4 = new byte[1];
-                                buffer4[0] = jpd_param.pmcc[1];
-                                jpd_param.pmcc = buffer4;
+                                byte[] trimmed = new byte[1];
+                                trimmed[0] = jpd_param.pmcc[1];
+                                jpd_param.pmcc = trimmed;
                             }
                         }
-                        buffer2 = jpd_param.pmcc;
+                        value = jpd_param.pmcc;
                         break;
                     case EnvCmdType.GR:
-                        buffer2 = jpd_param.pmgr;
+                        value = jpd_param.pmgr;
                         break;
                     case EnvCmdType.GG:
-                        buffer2 = jpd_param.pmgg;
+                        value = jpd_param.pmgg;
                         break;
                     case EnvCmdType.GB:
-                        buffer2 = jpd_param.pmgb;
+                        value = jpd_param.pmgb;
                         break;
                     case EnvCmdType.OR:
-                        buffer2 = jpd_param.pmor;
+                        value = jpd_param.pmor;
                         break;
                     case EnvCmdType.OG:
-                        buffer2 = jpd_param.pmog;
+                        value = jpd_param.pmog;
                         break;
                     case EnvCmdType.OB:
-                        buffer2 = jpd_param.pmob;
+                        value = jpd_param.pmob;
                         break;
                     case EnvCmdType.GT:
                         // This uses the same two-byte or one-byte width rule as CL above.
@@ -674,224 +673,224 @@ namespace AppCtrl
                         {
                             if (jpd_param.pmgt.Length < 2)
                             {
-                                byte[] buffer3 = new byte[2];
-                                buffer3[0] = 0x30;
-                                buffer3[1] = jpd_param.pmgt[0];
-                                jpd_param.pmgt = buffer3;
+                                byte[] padded = new byte[2];
+                                padded[0] = 0x30;
+                                padded[1] = jpd_param.pmgt[0];
+                                jpd_param.pmgt = padded;
                             }
                         }
                         else
                         {
                             if (jpd_param.pmgt.Length > 1)
                             {
-                                byte[] buffer4 = new byte[1];
-                                buffer4[0] = jpd_param.pmgt[1];
-                                jpd_param.pmgt = buffer4;
+                                byte[] trimmed = new byte[1];
+                                trimmed[0] = jpd_param.pmgt[1];
+                                jpd_param.pmgt = trimmed;
                             }
                         }
 
-                        buffer2 = jpd_param.pmgt;
+                        value = jpd_param.pmgt;
                         break;
                     case EnvCmdType.FW:
-                        buffer2 = jpd_param.pmfw;
+                        value = jpd_param.pmfw;
                         break;
                     case EnvCmdType.FR:
-                        buffer2 = jpd_param.pmfr;
+                        value = jpd_param.pmfr;
                         break;
                     case EnvCmdType.FG:
-                        buffer2 = jpd_param.pmfg;
+                        value = jpd_param.pmfg;
                         break;
                     case EnvCmdType.FB:
-                        buffer2 = jpd_param.pmfb;
+                        value = jpd_param.pmfb;
                         break;
                     case EnvCmdType.CN:
-                        buffer2 = jpd_param.pmcn;
+                        value = jpd_param.pmcn;
                         break;
                     case EnvCmdType.BR:
-                        buffer2 = jpd_param.pmbr;
+                        value = jpd_param.pmbr;
                         break;
                     case EnvCmdType.CO:
-                        buffer2 = jpd_param.pmco;
+                        value = jpd_param.pmco;
                         break;
                     case EnvCmdType.TI:
-                        buffer2 = jpd_param.pmti;
+                        value = jpd_param.pmti;
                         break;
                     case EnvCmdType.RN:
-                        buffer2 = jpd_param.pmrn;
+                        value = jpd_param.pmrn;
                         break;
                     case EnvCmdType.MN:
-                        buffer2 = jpd_param.pmmn;
+                        value = jpd_param.pmmn;
                         break;
                     case EnvCmdType.GC:
-                        buffer2 = jpd_param.pmgc;
+                        value = jpd_param.pmgc;
                         break;
                     // DR, DG and DB send no value. Instead they start a data transfer, set up
                     // after the switch.
                     case EnvCmdType.DR:
                     case EnvCmdType.DG:
                     case EnvCmdType.DB:
-                        buffer2 = null;
+                        value = null;
                         break;
                     case EnvCmdType.RW:
-                        buffer2 = jpd_param.pmrw;
+                        value = jpd_param.pmrw;
                         break;
                     case EnvCmdType.RR:
-                        buffer2 = jpd_param.pmrr;
+                        value = jpd_param.pmrr;
                         break;
                     case EnvCmdType.RG:
-                        buffer2 = jpd_param.pmrg;
+                        value = jpd_param.pmrg;
                         break;
                     case EnvCmdType.RB:
-                        buffer2 = jpd_param.pmrb;
+                        value = jpd_param.pmrb;
                         break;
                     case EnvCmdType.KW:
-                        buffer2 = jpd_param.pmkw;
+                        value = jpd_param.pmkw;
                         break;
                     case EnvCmdType.KR:
-                        buffer2 = jpd_param.pmkr;
+                        value = jpd_param.pmkr;
                         break;
                     case EnvCmdType.KG:
-                        buffer2 = jpd_param.pmkg;
+                        value = jpd_param.pmkg;
                         break;
                     case EnvCmdType.KB:
-                        buffer2 = jpd_param.pmkb;
+                        value = jpd_param.pmkb;
                         break;
                     case EnvCmdType.CB:
-                        buffer2 = jpd_param.pmcb;
+                        value = jpd_param.pmcb;
                         break;
                     case EnvCmdType.AR:
-                        buffer2 = jpd_param.pmar;
+                        value = jpd_param.pmar;
                         break;
                     case EnvCmdType.AO:
-                        buffer2 = jpd_param.pmao;
+                        value = jpd_param.pmao;
                         break;
                     case EnvCmdType.AY:
-                        buffer2 = jpd_param.pmay;
+                        value = jpd_param.pmay;
                         break;
                     case EnvCmdType.AG:
-                        buffer2 = jpd_param.pmag;
+                        value = jpd_param.pmag;
                         break;
                     case EnvCmdType.AC:
-                        buffer2 = jpd_param.pmac;
+                        value = jpd_param.pmac;
                         break;
                     case EnvCmdType.AB:
-                        buffer2 = jpd_param.pmab;
+                        value = jpd_param.pmab;
                         break;
                     case EnvCmdType.AM:
-                        buffer2 = jpd_param.pmam;
+                        value = jpd_param.pmam;
                         break;
                     case EnvCmdType.HR:
-                        buffer2 = jpd_param.pmhr;
+                        value = jpd_param.pmhr;
                         break;
                     case EnvCmdType.HO:
-                        buffer2 = jpd_param.pmho;
+                        value = jpd_param.pmho;
                         break;
                     case EnvCmdType.HY:
-                        buffer2 = jpd_param.pmhy;
+                        value = jpd_param.pmhy;
                         break;
                     case EnvCmdType.HG:
-                        buffer2 = jpd_param.pmhg;
+                        value = jpd_param.pmhg;
                         break;
                     case EnvCmdType.HC:
-                        buffer2 = jpd_param.pmhc;
+                        value = jpd_param.pmhc;
                         break;
                     case EnvCmdType.HB:
-                        buffer2 = jpd_param.pmhb;
+                        value = jpd_param.pmhb;
                         break;
                     case EnvCmdType.HM:
-                        buffer2 = jpd_param.pmhm;
+                        value = jpd_param.pmhm;
                         break;
                     case EnvCmdType.SR:
-                        buffer2 = jpd_param.pmsr;
+                        value = jpd_param.pmsr;
                         break;
                     case EnvCmdType.SO:
-                        buffer2 = jpd_param.pmso;
+                        value = jpd_param.pmso;
                         break;
                     case EnvCmdType.SY:
-                        buffer2 = jpd_param.pmsy;
+                        value = jpd_param.pmsy;
                         break;
                     case EnvCmdType.SG:
-                        buffer2 = jpd_param.pmsg;
+                        value = jpd_param.pmsg;
                         break;
                     case EnvCmdType.SC:
-                        buffer2 = jpd_param.pmsc;
+                        value = jpd_param.pmsc;
                         break;
                     case EnvCmdType.SB:
-                        buffer2 = jpd_param.pmsb;
+                        value = jpd_param.pmsb;
                         break;
                     case EnvCmdType.SM:
-                        buffer2 = jpd_param.pmsm;
+                        value = jpd_param.pmsm;
                         break;
                     case EnvCmdType.LR:
-                        buffer2 = jpd_param.pmlr;
+                        value = jpd_param.pmlr;
                         break;
                     case EnvCmdType.LO:
-                        buffer2 = jpd_param.pmlo;
+                        value = jpd_param.pmlo;
                         break;
                     case EnvCmdType.LY:
-                        buffer2 = jpd_param.pmly;
+                        value = jpd_param.pmly;
                         break;
                     case EnvCmdType.LG:
-                        buffer2 = jpd_param.pmlg;
+                        value = jpd_param.pmlg;
                         break;
                     case EnvCmdType.LC:
-                        buffer2 = jpd_param.pmlc;
+                        value = jpd_param.pmlc;
                         break;
                     case EnvCmdType.LB:
-                        buffer2 = jpd_param.pmlb;
+                        value = jpd_param.pmlb;
                         break;
                     case EnvCmdType.LM:
-                        buffer2 = jpd_param.pmlm;
+                        value = jpd_param.pmlm;
                         break;
                     case EnvCmdType.CM:
-                        buffer2 = jpd_param.pmcm;
+                        value = jpd_param.pmcm;
                         break;
                     case EnvCmdType.LA:
-                        buffer2 = jpd_param.pmla;
+                        value = jpd_param.pmla;
                         break;
                     case EnvCmdType.LP:
-                        buffer2 = jpd_param.pmlp;
+                        value = jpd_param.pmlp;
                         break;
                     case EnvCmdType.MA:
-                        buffer2 = jpd_param.pmma;
+                        value = jpd_param.pmma;
                         break;
                     case EnvCmdType.US:
-                        buffer2 = jpd_param.pmus;
+                        value = jpd_param.pmus;
                         break;
                     case EnvCmdType.RP:
-                        buffer2 = jpd_param.pmrp;
+                        value = jpd_param.pmrp;
                         break;
                     case EnvCmdType.EN:
-                        buffer2 = jpd_param.pmen;
+                        value = jpd_param.pmen;
                         break;
                     case EnvCmdType.DY:
-                        buffer2 = jpd_param.pmdy;
+                        value = jpd_param.pmdy;
                         break;
                     case EnvCmdType.ST:
-                        buffer2 = jpd_param.pmst;
+                        value = jpd_param.pmst;
                         break;
                     case EnvCmdType.ME:
-                        buffer2 = jpd_param.pmme;
+                        value = jpd_param.pmme;
                         break;
                     case EnvCmdType.GM:
-                        buffer2 = jpd_param.pmgm;
+                        value = jpd_param.pmgm;
                         break;
                     case EnvCmdType.LL:
-                        buffer2 = jpd_param.pmll;
+                        value = jpd_param.pmll;
                         break;
                     case EnvCmdType.TM:
-                        buffer2 = jpd_param.pmtm;
+                        value = jpd_param.pmtm;
                         break;
                     case EnvCmdType.TL:
-                        buffer2 = jpd_param.pmtl;
+                        value = jpd_param.pmtl;
                         break;
                     default:
-                        buffer2 = null;
+                        value = null;
                         break;
                 }
                 this.ctrlCmd.cmd = this.PM;
                 this.ctrlCmd.param1 = buffer;
-                this.ctrlCmd.param2 = buffer2;
+                this.ctrlCmd.param2 = value;
                 this.ctrlCmd.b_set = true;
                 // These defaults are a plain set with no data phase and the short timeout. The DR,
                 // DG and DB case overrides them below.
@@ -1044,10 +1043,9 @@ namespace AppCtrl
                         buffer = null;
                         break;
                 }
-                byte[] buffer2 = null;
                 this.ctrlCmd.cmd = this.Z50;
                 this.ctrlCmd.param1 = buffer;
-                this.ctrlCmd.param2 = buffer2;
+                this.ctrlCmd.param2 = null;
                 this.ctrlCmd.b_set = false;
                 this.ctrlCmd.data_transmit_times = 0;
                 this.ctrlCmd.receive_data_length = 0;

@@ -678,10 +678,10 @@ namespace AppCtrl
             Graphics g = e.Graphics;
 
             g.SmoothingMode = System.Drawing.Drawing2D.SmoothingMode.HighQuality;
-            string str0 = " Gamma ";
-            string str1 = " Color ";
-            string str2 = " Data ";
-            string str3 = " Log ";
+            string str_gamma = " Gamma ";
+            string str_color = " Color ";
+            string str_data = " Data ";
+            string str_log = " Log ";
 
             Font str_large_font = new Font("Arial", 20, FontStyle.Italic);
             Font str_small_font = new Font("Arial", 20);
@@ -710,7 +710,7 @@ namespace AppCtrl
 					   };
 
                     g.FillPolygon(triRight_brush, triRight);
-                    g.DrawString(str3, str_large_font, str_gray_brush, new PointF(20, 30+12));
+                    g.DrawString(str_log, str_large_font, str_gray_brush, new PointF(20, 30+12));
                     break;
                 case 1:
                     triRightG = new PointF[]
@@ -721,11 +721,11 @@ namespace AppCtrl
 					   };
 
                     g.FillPolygon(triRight_brush, triRightG);
-                    g.DrawString(str0, str_small_font, str_orange_brush, new PointF(5, 30+12));
+                    g.DrawString(str_gamma, str_small_font, str_orange_brush, new PointF(5, 30+12));
 
-                    g.DrawString(str1, str_large_font, str_gray_brush, new PointF(10, 30+110+12));
-                    g.DrawString(str2, str_large_font, str_gray_brush, new PointF(15, 30+220+12));
-                    g.DrawString(str3, str_large_font, str_gray_brush, new PointF(20, 30+330+12));
+                    g.DrawString(str_color, str_large_font, str_gray_brush, new PointF(10, 30+110+12));
+                    g.DrawString(str_data, str_large_font, str_gray_brush, new PointF(15, 30+220+12));
+                    g.DrawString(str_log, str_large_font, str_gray_brush, new PointF(20, 30+330+12));
                     break;
                 case 2:
                     triRightC = new PointF[]
@@ -736,11 +736,11 @@ namespace AppCtrl
 					   };
 
                     g.FillPolygon(triRight_brush, triRightC);
-                    g.DrawString(str0, str_large_font, str_gray_brush, new PointF(5, 30+12));
+                    g.DrawString(str_gamma, str_large_font, str_gray_brush, new PointF(5, 30+12));
 
-                    g.DrawString(str1, str_small_font, str_orange_brush, new PointF(10, 30+110+12));
-                    g.DrawString(str2, str_large_font, str_gray_brush, new PointF(15, 30+220+12));
-                    g.DrawString(str3, str_large_font, str_gray_brush, new PointF(20, 30+330+12));
+                    g.DrawString(str_color, str_small_font, str_orange_brush, new PointF(10, 30+110+12));
+                    g.DrawString(str_data, str_large_font, str_gray_brush, new PointF(15, 30+220+12));
+                    g.DrawString(str_log, str_large_font, str_gray_brush, new PointF(20, 30+330+12));
                     break;
                 case 3:
                     triRightD = new PointF[]
@@ -751,10 +751,10 @@ namespace AppCtrl
 					   };
                     g.FillPolygon(triRight_brush, triRightD);
 
-                    g.DrawString(str0, str_large_font, str_gray_brush, new PointF(5, 30+12));
-                    g.DrawString(str1, str_large_font, str_gray_brush, new PointF(10, 30+110+12));
-                    g.DrawString(str2, str_small_font, str_orange_brush, new PointF(15, 30+220+12));
-                    g.DrawString(str3, str_large_font, str_gray_brush, new PointF(20, 30+330+12));
+                    g.DrawString(str_gamma, str_large_font, str_gray_brush, new PointF(5, 30+12));
+                    g.DrawString(str_color, str_large_font, str_gray_brush, new PointF(10, 30+110+12));
+                    g.DrawString(str_data, str_small_font, str_orange_brush, new PointF(15, 30+220+12));
+                    g.DrawString(str_log, str_large_font, str_gray_brush, new PointF(20, 30+330+12));
                     break;
                 case 4:
                     triRightL = new PointF[]
@@ -765,16 +765,16 @@ namespace AppCtrl
 					   };
                     g.FillPolygon(triRight_brush, triRightL);
 
-                    g.DrawString(str0, str_large_font, str_gray_brush, new PointF(5, 30+12));
-                    g.DrawString(str1, str_large_font, str_gray_brush, new PointF(10, 30+110+12));
-                    g.DrawString(str2, str_large_font, str_gray_brush, new PointF(15, 30+220+12));
-                    g.DrawString(str3, str_small_font, str_orange_brush, new PointF(20, 30+330+12));
+                    g.DrawString(str_gamma, str_large_font, str_gray_brush, new PointF(5, 30+12));
+                    g.DrawString(str_color, str_large_font, str_gray_brush, new PointF(10, 30+110+12));
+                    g.DrawString(str_data, str_large_font, str_gray_brush, new PointF(15, 30+220+12));
+                    g.DrawString(str_log, str_small_font, str_orange_brush, new PointF(20, 30+330+12));
                     break;
                 default:
-                    g.DrawString(str0, str_large_font, str_gray_brush, new PointF(5, 30+12));
-                    g.DrawString(str1, str_large_font, str_gray_brush, new PointF(10, 30+110+12));
-                    g.DrawString(str2, str_large_font, str_gray_brush, new PointF(15, 30+220+12));
-                    g.DrawString(str3, str_large_font, str_gray_brush, new PointF(20, 30+330+12));
+                    g.DrawString(str_gamma, str_large_font, str_gray_brush, new PointF(5, 30+12));
+                    g.DrawString(str_color, str_large_font, str_gray_brush, new PointF(10, 30+110+12));
+                    g.DrawString(str_data, str_large_font, str_gray_brush, new PointF(15, 30+220+12));
+                    g.DrawString(str_log, str_large_font, str_gray_brush, new PointF(20, 30+330+12));
                     break;
             }
 
@@ -957,7 +957,7 @@ namespace AppCtrl
                                 // A Y value of -1 from the sensor brings up the retry dialog. This
                                 // test must come before the clamping below, which would turn -1
                                 // into 0.
-                                if (Program.mainCtrl.Y_val == -1) Invoke(deleShowError);
+                                if (Program.mainCtrl.Y_val == AppControl.MEASURE_ERROR) Invoke(deleShowError);
 
                                 if (Program.mainCtrl.X_val < 0) Program.mainCtrl.X_val = 0;
                                 if (Program.mainCtrl.Y_val < 0) Program.mainCtrl.Y_val = 0;
@@ -1040,7 +1040,7 @@ namespace AppCtrl
                                     Invoke(deleShowMessage);
 
                                     Program.mainCtrl.getValue(retval, AppControl.measureType.BACK_XYZ);
-                                    if (Program.mainCtrl.Y_val == -1) Invoke(deleShowError);
+                                    if (Program.mainCtrl.Y_val == AppControl.MEASURE_ERROR) Invoke(deleShowError);
 
                                     if (Program.mainCtrl.X_val < 0) Program.mainCtrl.X_val = 0;
                                     if (Program.mainCtrl.Y_val < 0) Program.mainCtrl.Y_val = 0;
@@ -1123,7 +1123,7 @@ namespace AppCtrl
                                 Invoke(deleShowMessage);
 
                                 Program.mainCtrl.getValue(retval, AppControl.measureType.BACK_XYZ);
-                                if (Program.mainCtrl.Y_val == -1) Invoke(deleShowError);
+                                if (Program.mainCtrl.Y_val == AppControl.MEASURE_ERROR) Invoke(deleShowError);
 
                                 if (Program.mainCtrl.X_val < 0) Program.mainCtrl.X_val = 0;
                                 if (Program.mainCtrl.Y_val < 0) Program.mainCtrl.Y_val = 0;
@@ -1367,7 +1367,7 @@ namespace AppCtrl
                             Invoke(deleShowMessage);
 
                             Program.mainCtrl.getValue(retval, AppControl.measureType.BACK_XYZ);
-                            if (Program.mainCtrl.Y_val == -1) Invoke(deleShowError);
+                            if (Program.mainCtrl.Y_val == AppControl.MEASURE_ERROR) Invoke(deleShowError);
 
                             if (Program.mainCtrl.X_val < 0) Program.mainCtrl.X_val = 0;
                             if (Program.mainCtrl.Y_val < 0) Program.mainCtrl.Y_val = 0;
@@ -1610,7 +1610,7 @@ namespace AppCtrl
                                 System.Threading.Thread.Sleep(200);
 
                                 Program.mainCtrl.getValue(retval, AppControl.measureType.BACK_XYZ);
-                                if (Program.mainCtrl.Y_val == -1) Invoke(deleShowError);
+                                if (Program.mainCtrl.Y_val == AppControl.MEASURE_ERROR) Invoke(deleShowError);
 
                                 if (Program.mainCtrl.X_val < 0) Program.mainCtrl.X_val = 0;
                                 if (Program.mainCtrl.Y_val < 0) Program.mainCtrl.Y_val = 0;
@@ -1690,7 +1690,7 @@ namespace AppCtrl
                                         Invoke(deleShowMessage);
 
                                         Program.mainCtrl.getValue(retval, AppControl.measureType.BACK_XYZ);
-                                        if (Program.mainCtrl.Y_val == -1) Invoke(deleShowError);
+                                        if (Program.mainCtrl.Y_val == AppControl.MEASURE_ERROR) Invoke(deleShowError);
 
                                         if (Program.mainCtrl.X_val < 0) Program.mainCtrl.X_val = 0;
                                         if (Program.mainCtrl.Y_val < 0) Program.mainCtrl.Y_val = 0;
@@ -1810,7 +1810,7 @@ namespace AppCtrl
 
                                         Invoke(deleShowMessage);
                                         Program.mainCtrl.getValue(retval, AppControl.measureType.BACK_XYZ);
-                                        if (Program.mainCtrl.Y_val == -1) Invoke(deleShowError);
+                                        if (Program.mainCtrl.Y_val == AppControl.MEASURE_ERROR) Invoke(deleShowError);
                                         if (Program.mainCtrl.X_val < 0) Program.mainCtrl.X_val = 0;
                                         if (Program.mainCtrl.Y_val < 0) Program.mainCtrl.Y_val = 0;
                                         if (Program.mainCtrl.Z_val < 0) Program.mainCtrl.Z_val = 0;
@@ -2097,7 +2097,7 @@ namespace AppCtrl
                             System.Threading.Thread.Sleep(200);
 
                             Program.mainCtrl.getValue(retval, AppControl.measureType.BACK_XYZ);
-                            if (Program.mainCtrl.Y_val == -1) Invoke(deleShowError);
+                            if (Program.mainCtrl.Y_val == AppControl.MEASURE_ERROR) Invoke(deleShowError);
 
                             if (Program.mainCtrl.X_val < 0) Program.mainCtrl.X_val = 0;
                             if (Program.mainCtrl.Y_val < 0) Program.mainCtrl.Y_val = 0;
@@ -2377,7 +2377,7 @@ namespace AppCtrl
                                 System.Threading.Thread.Sleep(200);
 
                                 Program.mainCtrl.getValue(retval, AppControl.measureType.BACK_XYZ);
-                                if (Program.mainCtrl.Y_val == -1) Invoke(deleShowError);
+                                if (Program.mainCtrl.Y_val == AppControl.MEASURE_ERROR) Invoke(deleShowError);
 
                                 if (Program.mainCtrl.X_val < 0) Program.mainCtrl.X_val = 0;
                                 if (Program.mainCtrl.Y_val < 0) Program.mainCtrl.Y_val = 0;
@@ -2461,7 +2461,7 @@ namespace AppCtrl
                                     System.Threading.Thread.Sleep(MEASURE_WAIT_TIME);
 
                                     Program.mainCtrl.getValue(retval, AppControl.measureType.BACK_XYZ);
-                                    if (Program.mainCtrl.Y_val == -1) Invoke(deleShowError);
+                                    if (Program.mainCtrl.Y_val == AppControl.MEASURE_ERROR) Invoke(deleShowError);
 
                                     if (Program.mainCtrl.X_val < 0) Program.mainCtrl.X_val = 0;
                                     if (Program.mainCtrl.Y_val < 0) Program.mainCtrl.Y_val = 0;
@@ -2540,7 +2540,7 @@ namespace AppCtrl
                                 System.Threading.Thread.Sleep(MEASURE_WAIT_TIME);
 
                                 Program.mainCtrl.getValue(retval, AppControl.measureType.BACK_XYZ);
-                                if (Program.mainCtrl.Y_val == -1) Invoke(deleShowError);
+                                if (Program.mainCtrl.Y_val == AppControl.MEASURE_ERROR) Invoke(deleShowError);
 
                                 if (Program.mainCtrl.X_val < 0) Program.mainCtrl.X_val = 0;
                                 if (Program.mainCtrl.Y_val < 0) Program.mainCtrl.Y_val = 0;
@@ -2770,7 +2770,7 @@ namespace AppCtrl
                             System.Threading.Thread.Sleep(200);
 
                             Program.mainCtrl.getValue(retval, AppControl.measureType.BACK_XYZ);
-                            if (Program.mainCtrl.Y_val == -1) Invoke(deleShowError);
+                            if (Program.mainCtrl.Y_val == AppControl.MEASURE_ERROR) Invoke(deleShowError);
 
                             if (Program.mainCtrl.X_val < 0) Program.mainCtrl.X_val = 0;
                             if (Program.mainCtrl.Y_val < 0) Program.mainCtrl.Y_val = 0;

@@ -331,7 +331,7 @@ namespace AppCtrl
                 // The XYZ path divides Y_val by 1000 so it lands on the same scale as the lux
                 // path; with Y_val = 2500 the stored value is 2.5. A Y_val of -1 is kept as -1
                 // without dividing, so the check below still treats it as a failure.
-                dblVal = Program.mainCtrl.Y_val == -1 ? -1 : Program.mainCtrl.Y_val / 1000.0f;
+                dblVal = Program.mainCtrl.Y_val == AppControl.MEASURE_ERROR ? -1 : Program.mainCtrl.Y_val / 1000.0f;
             }
 
             if (dblVal != -1)

@@ -1148,22 +1148,22 @@ namespace AppCtrl
             y = Program.mainCtrl.log_after[1, 10];
             Y = Program.mainCtrl.log_after[2, 10];
 
-            double colortemp;
-            double colortemp2;
-            int result;
-            int result2;
-            double dist;
-            double dist2;
+            double whiteColortemp;
+            double grayColortemp;
+            int whiteResult;
+            int grayResult;
+            double whiteDist;
+            double grayDist;
 
-            result = Program.mainCtrl.calcColotTemp(X_AVE, Y_AVE_AVE, Z_AVE, out colortemp, out dist);
-            result2 = Program.mainCtrl.calcColotTemp(x, y, Y, out colortemp2, out dist2);
+            whiteResult = Program.mainCtrl.calcColotTemp(X_AVE, Y_AVE_AVE, Z_AVE, out whiteColortemp, out whiteDist);
+            grayResult = Program.mainCtrl.calcColotTemp(x, y, Y, out grayColortemp, out grayDist);
 
-            if (1 == result)
+            if (1 == whiteResult)
             {
                 // The temperature is truncated, not rounded, to at least four digits, e.g. 6499.9
                 // is shown as 6499.
-                white_ct.Text = string.Format("{0, 0:D4}", (int)colortemp);
-                white_delta.Text = string.Format("{0, 0:F3}", dist);
+                white_ct.Text = string.Format("{0, 0:D4}", (int)whiteColortemp);
+                white_delta.Text = string.Format("{0, 0:F3}", whiteDist);
             }
             else
             {
@@ -1171,10 +1171,10 @@ namespace AppCtrl
                 white_delta.Text = string.Format("Error");
             }
 
-            if (1 == result2)
+            if (1 == grayResult)
             {
-                gray_ct.Text = string.Format("{0, 0:D4}", (int)colortemp2);
-                gray_delta.Text = string.Format("{0, 0:F3}", dist2);
+                gray_ct.Text = string.Format("{0, 0:D4}", (int)grayColortemp);
+                gray_delta.Text = string.Format("{0, 0:F3}", grayDist);
             }
             else
             {
@@ -1472,8 +1472,8 @@ namespace AppCtrl
             // indices are 0=R, 1=G, 2=B, 3=C, 4=M, 5=Y, as the fill colors below show. The reorder
             // walks around the outline instead of crossing it.
             int num = 224;
-            PointF[] point = new PointF[LCSPACE_LEN + 1];
-            PointF[] point2 = new PointF[LCSPACE_LEN + 1];
+            PointF[] outlineA = new PointF[LCSPACE_LEN + 1];
+            PointF[] outlineB = new PointF[LCSPACE_LEN + 1];
             Pen lampLine1 = new Pen(Color.FromArgb(236, 224, 224), 2.0f);
             Pen lampLine2 = new Pen(Color.FromArgb(96, 160, 160), 2.0f);
             Pen lampPath = new Pen(Color.FromArgb(num, num, num), 2.0f);
@@ -1496,21 +1496,21 @@ namespace AppCtrl
             Font idealFont = new Font("Arial", COLOR_SIZE);
             SolidBrush idealBrush = new SolidBrush(Color.FromArgb(4 * 51, 4 * 51, 4 * 51));
 
-            point[0] = logCSpace_A[0];
-            point[1] = logCSpace_A[5];
-            point[2] = logCSpace_A[1];
-            point[3] = logCSpace_A[3];
-            point[4] = logCSpace_A[2];
-            point[5] = logCSpace_A[4];
-            point[6] = logCSpace_A[0];
+            outlineA[0] = logCSpace_A[0];
+            outlineA[1] = logCSpace_A[5];
+            outlineA[2] = logCSpace_A[1];
+            outlineA[3] = logCSpace_A[3];
+            outlineA[4] = logCSpace_A[2];
+            outlineA[5] = logCSpace_A[4];
+            outlineA[6] = logCSpace_A[0];
 
-            point2[0] = logCSpace_B[0];
-            point2[1] = logCSpace_B[5];
-            point2[2] = logCSpace_B[1];
-            point2[3] = logCSpace_B[3];
-            point2[4] = logCSpace_B[2];
-            point2[5] = logCSpace_B[4];
-            point2[6] = logCSpace_B[0];
+            outlineB[0] = logCSpace_B[0];
+            outlineB[1] = logCSpace_B[5];
+            outlineB[2] = logCSpace_B[1];
+            outlineB[3] = logCSpace_B[3];
+            outlineB[4] = logCSpace_B[2];
+            outlineB[5] = logCSpace_B[4];
+            outlineB[6] = logCSpace_B[0];
 
             switch (graph_type)
             {
@@ -1530,9 +1530,9 @@ namespace AppCtrl
                     {
                         if(Program.mainCtrl.swColor)
                         {
-                            g.DrawLines(lampLine2, point2);
+                            g.DrawLines(lampLine2, outlineB);
                         }
-                        g.DrawLines(lampPath, point);
+                        g.DrawLines(lampPath, outlineA);
 
                         g.FillEllipse(pathBrush1, logCSpace_A[0].X - CS_POINT / 2, logCSpace_A[0].Y - CS_POINT / 2, CS_POINT, CS_POINT);
                         g.FillEllipse(pathBrush2, logCSpace_A[1].X - CS_POINT / 2, logCSpace_A[1].Y - CS_POINT / 2, CS_POINT, CS_POINT);

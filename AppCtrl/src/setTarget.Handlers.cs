@@ -21,41 +21,41 @@ namespace AppCtrl
        /// </summary>
        private void setOSDValue()
         {
-            object obj;
+            object selected;
 
-            obj = menuList.SelectedItem;
+            selected = menuList.SelectedItem;
             switch (item_index)
             {
                 case 1:
-                    osdItem1.WindowText = (string)obj;
+                    osdItem1.WindowText = (string)selected;
                     break;
 
                 case 2:
-                    osdItem2.WindowText = (string)obj;
+                    osdItem2.WindowText = (string)selected;
                     break;
 
                 case 3:
-                    osdItem3.WindowText = (string)obj;
+                    osdItem3.WindowText = (string)selected;
                     break;
 
                 case 4:
-                    osdItem4.WindowText = (string)obj;
+                    osdItem4.WindowText = (string)selected;
                     break;
 
                 case 5:
-                    osdItem5.WindowText = (string)obj;
+                    osdItem5.WindowText = (string)selected;
                     break;
 
                 case 6:
-                    osdItem6.WindowText = (string)obj;
+                    osdItem6.WindowText = (string)selected;
                     break;
 
                 case 7:
-                    osdItem7.WindowText = (string)obj;
+                    osdItem7.WindowText = (string)selected;
                     break;
 
                 case 9:
-                    osdItem9.WindowText = (string)obj;
+                    osdItem9.WindowText = (string)selected;
                     break;
             }
 

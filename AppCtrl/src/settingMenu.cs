@@ -931,12 +931,12 @@ namespace AppCtrl
                 // anyway.
                 if (checkSN == false)
                 {
-                    DialogResult result2 = MessageBox.Show(this,
+                    DialogResult answer = MessageBox.Show(this,
                                       Program.mainCtrl.rm.GetString("str_message8"),
                                       Program.mainCtrl.rm.GetString("str_title_message1"),
                                       MessageBoxButtons.YesNo);
 
-                    if (result2 == DialogResult.No)
+                    if (answer == DialogResult.No)
                     {
                         return;
                     }
