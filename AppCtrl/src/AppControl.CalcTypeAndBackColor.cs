@@ -987,7 +987,6 @@ namespace AppCtrl
                                 // values from the setSE1 reply.
                                 timeout_timer.Start();
                                 System.Threading.Thread.Sleep(WAIT_TIME_CMP);
-                                rcv_status = -1;
                                 setData(bank_data, sector_size);
                                 do { System.Threading.Thread.Sleep(SN_NUM); } while (rcv_flag);
                                 if (timeout_timer.Enabled)

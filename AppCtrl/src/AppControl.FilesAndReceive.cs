@@ -164,7 +164,6 @@ namespace AppCtrl
                                     Thread.Sleep(WAIT_TIME_CMP);//idle-running
                                     // The data is sent only after the address command has been
                                     // accepted.
-                                    rcv_status = -1;
                                     setData(data, 256);
 
                                     do
@@ -1191,6 +1190,9 @@ namespace AppCtrl
 
         public void setData(byte[] data, int length)
         {
+            // The status left by the address step is cleared, so a wait that the timer ends is
+            // not taken for the data step's reply.
+            rcv_status = -1;
             LANCtrl.SetData(data, length);
             // Raises rcv_flag so the caller's wait loop blocks until a reply, timeout or
             // disconnect clears it.

@@ -85,7 +85,6 @@ namespace AppCtrl
 
                                 // The full MG0_DATA_LENGTH bytes are always sent, even when data
                                 // is shorter.
-                                AppControl.rcv_status = -1;
                                 setData(tmplist, MG0_DATA_LENGTH);
 
                                 //受信確認

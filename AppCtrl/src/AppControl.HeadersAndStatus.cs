@@ -808,7 +808,6 @@ namespace AppCtrl
                             // Restart the timer before the data phase so this second wait gets its
                             // own timeout, separate from the first.
                             timeout_timer.Start();
-                            rcv_status = -1;
                             setData( name, name.Length );
 
                             do {

@@ -231,7 +231,6 @@ namespace AppCtrl
 
                                     // The full 256-byte block goes out in one call. Its length
                                     // must match the read-back comparison below.
-                                    rcv_status = -1;
                                     setData(data, 256);
 
                                     do Thread.Sleep(10); while (rcv_flag);
@@ -867,7 +866,6 @@ namespace AppCtrl
 
                                     Thread.Sleep(WAIT_TIME_CMP);
 
-                                    rcv_status = -1;
                                     setData(data, 256);
 
                                     do Thread.Sleep(10); while (rcv_flag);
@@ -1235,7 +1233,6 @@ namespace AppCtrl
 
                                     Thread.Sleep(WAIT_TIME_CMP);
 
-                                    rcv_status = -1;
                                     setData(data, 256);
 
                                     do Thread.Sleep(10); while (rcv_flag);

@@ -1043,7 +1043,6 @@ namespace AppCtrl
                                 timeout_timer.Start();
                                 System.Threading.Thread.Sleep(WAIT_TIME_CMP);
                                 // The length passed is fixed at 256 and matches data_array.
-                                rcv_status = -1;
                                 setData(data_array, 256);
 
                                 do

@@ -564,7 +564,6 @@ namespace AppCtrl
                                     // always 256 bytes. The return value of setData is not
                                     // checked; the outcome is read only from rcv_status and
                                     // returnCode.
-                                    rcv_status = -1;
                                     setData(data, 256);
                                     do
                                     {
@@ -1050,7 +1049,6 @@ namespace AppCtrl
                                     // 256-byte block built above is sent whole. The return value
                                     // of setData is not checked; the reply is judged only through
                                     // rcv_status and returnCode.
-                                    rcv_status = -1;
                                     setData(data, 256);
                                     do
                                     {

@@ -274,7 +274,6 @@ namespace AppCtrl {
                                 timeout_timer.Start();
                                 System.Threading.Thread.Sleep(WAIT_TIME_CMP);
 
-                                rcv_status = -1;
                                 setData(data, 256);
                                 do {
                                     System.Threading.Thread.Sleep(SN_NUM);

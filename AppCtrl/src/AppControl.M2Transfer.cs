@@ -567,7 +567,6 @@ namespace AppCtrl
                                 // stopped after the command reply.
                                 timeout_timer.Start(); // Set wait time-out.
                                 System.Threading.Thread.Sleep(WAIT_TIME_CMP);
-                                rcv_status = -1;
                                 setData(data_m2, data_size);
                                 do
                                 {
@@ -878,7 +877,6 @@ namespace AppCtrl
                                 // end by timeout.
                                 timeout_timer.Start(); // Set wait time-out.
                                 System.Threading.Thread.Sleep(WAIT_TIME_CMP);
-                                rcv_status = -1;
                                 setData(data_m2, data_size);
                                 do
                                 {

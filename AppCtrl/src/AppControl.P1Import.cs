@@ -152,7 +152,6 @@ namespace AppCtrl
                                     Thread.Sleep(WAIT_TIME_CMP);
                                     // The 256 data bytes are sent only after the address command
                                     // was accepted. The two commands must stay in this order.
-                                    rcv_status = -1;
                                     setData(data, length);
                                     do
                                     {
@@ -559,7 +558,6 @@ namespace AppCtrl
                                 {
                                     timeout_timer.Start();
                                     Thread.Sleep(WAIT_TIME_CMP);
-                                    rcv_status = -1;
                                     setData(data, length);
                                     do
                                     {

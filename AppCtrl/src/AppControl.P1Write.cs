@@ -147,7 +147,6 @@ namespace AppCtrl
 
                                         Thread.Sleep(WAIT_TIME_CMP);
 
-                                        rcv_status = -1;
                                         setData(serialByte, 256);
 
                                         do
@@ -701,7 +700,6 @@ namespace AppCtrl
 
                                     Thread.Sleep(WAIT_TIME_CMP);
 
-                                    rcv_status = -1;
                                     setData(serialByte, 256);
 
                                     do

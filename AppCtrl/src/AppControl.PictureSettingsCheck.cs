@@ -502,7 +502,6 @@ namespace AppCtrl
                                         mode1_2 = jpd_param.pmdg;
                                     else
                                         mode1_2 = jpd_param.pmdb;
-                                    rcv_status = -1;
                                     setData(mode1_2, 0x200);
 
                                     // This waits for the reply to the data itself, which is

@@ -200,7 +200,6 @@ namespace AppCtrl
                                 this.timeout_timer.Start();
                                 // The length 0x180 must match receive_data_length in setSSLD_MK6,
                                 // and dest must hold at least that many bytes.
-                                rcv_status = -1;
                                 this.setData(dest, 0x180);
                                 do
                                 {
