@@ -1,5 +1,8 @@
 using System;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
+using System.Threading;
 using AppCtrl;
 using FileIO_Library;
 using Network_Library;
@@ -77,6 +80,37 @@ namespace Tests
             NewProjector();
             Export(again);
             Assert.NotEqual(File.ReadAllBytes(saved), File.ReadAllBytes(again));
+        }
+
+        // a projector that refuses every write of a picture-adjust item: the import stops at it
+        // (TOP) instead of going on as if it were written
+        [Theory]
+        [InlineData(AppControl.EnvCmdType.DR)]
+        [InlineData(AppControl.EnvCmdType.PM)]
+        public void PictureAdjustWriteThatIsAlwaysRefusedEndsTheImport(AppControl.EnvCmdType item)
+        {
+            TcpListener refusing = new TcpListener(IPAddress.Loopback, 0);
+            refusing.Start();
+            new Thread(() =>
+            {
+                try
+                {
+                    NetworkStream s = refusing.AcceptTcpClient().GetStream();
+                    byte[] buf = new byte[4096];
+                    while (s.Read(buf, 0, buf.Length) > 0) s.Write(new byte[] { 0x02, (byte)'A', 0, 1 }, 0, 4);
+                }
+                catch (Exception) { }
+            }) { IsBackground = true }.Start();
+            _ctrl.portNum = ((IPEndPoint)refusing.LocalEndpoint).Port;
+            _ctrl.initNetwork(CmdProc.CommandMode.NORMAL);
+            _ctrl.jpd_param.pmpm = new byte[] { 0x30, 0x31 };
+            _ctrl.jpd_param.pmdr = new byte[0x200];
+            _ctrl.process_type = AppControl.ProcessType.DO;
+
+            if (item == AppControl.EnvCmdType.DR) _ctrl.setJPD_Gamma(item);
+            else _ctrl.setJPD(item);
+            refusing.Stop();
+            Assert.Equal(AppControl.ProcessType.TOP, _ctrl.process_type);
         }
 
         // a picture-adjust file sends each offset it holds, and only those

@@ -631,6 +631,11 @@ namespace AppCtrl
                             return;
                     }
                 }
+                // A write that no attempt completed ends the method with TOP.
+                if (error_code != ErrorCode.SUCCESS)
+                {
+                    process_type = ProcessType.TOP;
+                }
             }
         }
     }

@@ -932,6 +932,11 @@ namespace AppCtrl
 
 				#endregion
 			}
+			// A write that no attempt completed ends the method with TOP.
+			if (error_code != ErrorCode.SUCCESS)
+			{
+				process_type = ProcessType.TOP;
+			}
 		}
 		#endregion
 
