@@ -14,7 +14,8 @@ namespace AppCtrl
         /// Reads the stored block (SSSV), writes bytes 6 and 7 with the lamp value for LA or with 0
         /// for any other command type, and sends the block back (SSLD). The outcome is left in
         /// process_type: DO on success, RE_BOOT if reconnecting fails, TOP if the command could not
-        /// be sent or no write completed, and CLOSE for any other hard failure. Does nothing for the X75 projector type.
+        /// be sent or no write completed, and CLOSE for any other hard failure. Does nothing for
+        /// the X75 projector type.
         /// </summary>
         public void setJPD_SSLD_MK6(EnvCmdType cmdType)
         {
